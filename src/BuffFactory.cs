@@ -10,7 +10,7 @@ public static class BuffFactory
 	/// sourceCharacter may be null; then neither the medbot bonus nor the mechanic duration
 	/// applies. An unknown name returns a Buff with only _name set.
 	/// </summary>
-	public static Buff GetBuff(string name, CharacterInBattle sourceCharacter)
+	public static Buff GetBuff(string name, CharacterInBattle sourceCharacter = null)
 	{
 		Buff buff = new Buff();
 

@@ -436,7 +436,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 11;
             a.speed = 8;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Snake Venom"));
+            w.Add((Weapon)itemFactory.GetItem("Snake Venom"));
             // The tutorial snake plays the regular Snake animation instead of
             // "battleTutorialSnakeBattle".
             animationName = "SnakeBattle";
@@ -453,7 +453,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 11;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Laser"));
         }
 
         if (enemyName == "Bandit")
@@ -465,8 +465,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 60;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Rifle"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Rifle"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             // Indexes into w depend on the order of the Adds above, here w[1] is the Heavy Laser.
             // Reordering the Adds moves these overrides to another weapon.
             w[1]._ammoRemaining = 2;
@@ -481,7 +481,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 65;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
             w[0]._ammoRemaining = 1;
             w[0]._baseDamage = 75.0;
             if (difficulty == Difficulty.Easy)
@@ -493,9 +493,9 @@ public class EnemyFactory : MonoBehaviour
             // Dictionary.Add throws if the key is already present. Keys are the weapon objects
             // themselves, so each weapon can be added only once.
             itemAnimationSlots.Add(w[0], 2);
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             w[1]._ammoRemaining = 2;
-            w.Add(itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
             // The second Cannon is a separate key from w[0]. This Add only succeeds if GetItem
             // handed back a different object for it.
             itemAnimationSlots.Add(w[2], 2);
@@ -510,7 +510,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 15;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Snake Venom"));
+            w.Add((Weapon)itemFactory.GetItem("Snake Venom"));
         }
 
         if (enemyName == "Outlaw Ambusher")
@@ -522,8 +522,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 25;
             a.speed = 16;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Laser"));
-            u.Add(itemFactory.GetItem("Igniter"));
+            w.Add((Weapon)itemFactory.GetItem("Laser"));
+            u.Add((Utility)itemFactory.GetItem("Igniter"));
             u[0]._ammoRemaining = 2;
             if (difficulty == Difficulty.Hard)
             {
@@ -545,8 +545,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 100;
             a.speed = 8;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Heavy Laser"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
         }
 
         if (enemyName == "Kenton Merc")
@@ -562,8 +562,8 @@ public class EnemyFactory : MonoBehaviour
             {
                 a.speed = 12;
             }
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
-            w.Add(itemFactory.GetItem("Rifle"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
+            w.Add((Weapon)itemFactory.GetItem("Rifle"));
             // Only the shown name changes. The animation name stays "Kenton MercBattle".
             displayName = "Defender";
         }
@@ -577,7 +577,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 25;
             a.speed = 15;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Corrupted Snake Venom"));
+            w.Add((Weapon)itemFactory.GetItem("Corrupted Snake Venom"));
             Buff tempBuff = BuffFactory.GetBuff("DeathBlow");
             tempBuff._name = "DeathBlow Corrupted Snake Venom";
             tempBuff._lastsForever = true;
@@ -593,9 +593,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 300;
             a.speed = 11;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Corruptor Acid"));
-            w.Add(itemFactory.GetItem("Corrupted Snake Venom"));
-            u.Add(itemFactory.GetItem("Catalyst"));
+            w.Add((Weapon)itemFactory.GetItem("Corruptor Acid"));
+            w.Add((Weapon)itemFactory.GetItem("Corrupted Snake Venom"));
+            u.Add((Utility)itemFactory.GetItem("Catalyst"));
             if (difficulty == Difficulty.Hard)
             {
                 Buff tempBuff = BuffFactory.GetBuff("Burning Armor");
@@ -617,8 +617,8 @@ public class EnemyFactory : MonoBehaviour
             a.armor.nuclear = 0;
             a.maxHitPoints = 50;
             a.speed = 9;
-            w.Add(itemFactory.GetItem("Cannon"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             if (difficulty == Difficulty.Hard)
             {
                 a.speed = 11;
@@ -638,13 +638,13 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 90;
             a.speed = 15;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Gatling Gun"));
-            u.Add(itemFactory.GetItem("Shield Wall"));
-            u.Add(itemFactory.GetItem("Heat Sink"));
+            w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
+            u.Add((Utility)itemFactory.GetItem("Shield Wall"));
+            u.Add((Utility)itemFactory.GetItem("Heat Sink"));
             if (difficulty == Difficulty.Hard)
             {
-                u.Add(itemFactory.GetItem("Lead Shield"));
-                u.Add(itemFactory.GetItem("Gas Mask"));
+                u.Add((Utility)itemFactory.GetItem("Lead Shield"));
+                u.Add((Utility)itemFactory.GetItem("Gas Mask"));
             }
             if (difficulty == Difficulty.Hard)
             {
@@ -680,10 +680,10 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 200;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Gatling Gun"));
-            w.Add(itemFactory.GetItem("Acid Bomb"));
+            w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
+            w.Add((Weapon)itemFactory.GetItem("Acid Bomb"));
             w[1]._ammoRemaining = 1;
-            w.Add(itemFactory.GetItem("VX Gas"));
+            w.Add((Weapon)itemFactory.GetItem("VX Gas"));
             if (difficulty == Difficulty.Hard)
             {
                 Buff tempBuff = BuffFactory.GetBuff("Retaliation");
@@ -713,8 +713,8 @@ public class EnemyFactory : MonoBehaviour
             a.armor.nuclear = 0;
             a.maxHitPoints = 60;
             a.speed = 7;
-            w.Add(itemFactory.GetItem("Cannon"));
-            w.Add(itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
             if (difficulty == Difficulty.Hard)
             {
                 a.maxHitPoints = 120;
@@ -732,8 +732,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 60;
             a.speed = 15;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Gatling Gun"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             if (difficulty == Difficulty.Hard)
             {
                 a.maxHitPoints = 75;
@@ -756,10 +756,10 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 28;
             a.speed = 9;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Rifle"));
-            w.Add(itemFactory.GetItem("Laser"));
-            u.Add(itemFactory.GetItem("Explosive Rounds"));
-            u.Add(itemFactory.GetItem("Igniter"));
+            w.Add((Weapon)itemFactory.GetItem("Rifle"));
+            w.Add((Weapon)itemFactory.GetItem("Laser"));
+            u.Add((Utility)itemFactory.GetItem("Explosive Rounds"));
+            u.Add((Utility)itemFactory.GetItem("Igniter"));
             u[0]._ammoRemaining = 2;
             if (difficulty == Difficulty.Hard)
             {
@@ -779,8 +779,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 40;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Corrupted Snake Venom"));
-            u.Add(itemFactory.GetItem("Medkit"));
+            w.Add((Weapon)itemFactory.GetItem("Corrupted Snake Venom"));
+            u.Add((Utility)itemFactory.GetItem("Medkit"));
             u[0]._ammoRemaining = 2;
             if (difficulty == Difficulty.Hard)
             {
@@ -800,15 +800,15 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 220;
             a.speed = 15;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Cannon"));
-            w.Add(itemFactory.GetItem("Cannon"));
-            w.Add(itemFactory.GetItem("Rifle"));
-            w.Add(itemFactory.GetItem("Rifle"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Rifle"));
+            w.Add((Weapon)itemFactory.GetItem("Rifle"));
             if (difficulty == Difficulty.Hard)
             {
-                w.Add(itemFactory.GetItem("Heavy Laser"));
+                w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             }
-            u.Add(itemFactory.GetItem("Cluster Shot"));
+            u.Add((Utility)itemFactory.GetItem("Cluster Shot"));
             u[0]._ammoRemaining = 2;
         }
 
@@ -821,7 +821,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 40;
             a.speed = 11;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Particle Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Particle Beam"));
             w[0]._ammoRemaining = 99;
             Buff tempBuff = BuffFactory.GetBuff("Phasing");
             tempBuff._lastsForever = true;
@@ -838,7 +838,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 100;
             a.speed = 4;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Neutron Bomb"));
+            w.Add((Weapon)itemFactory.GetItem("Neutron Bomb"));
             w[0]._ammoRemaining = 99;
             if (difficulty == Difficulty.Hard)
             {
@@ -864,8 +864,8 @@ public class EnemyFactory : MonoBehaviour
                 // On Hard the end-of-method bonus raises this to 99 + 5 = 104.
                 a.armor.nuclear = 99;
             }
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             Buff tempBuff = BuffFactory.GetBuff("Burning Armor");
             tempBuff._lastsForever = true;
             tempBuff._durationTurns = 999;
@@ -885,8 +885,8 @@ public class EnemyFactory : MonoBehaviour
             {
                 a.armor.nuclear = 99;
             }
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             w[1]._ammoRemaining = 99;
             Buff tempBuff = BuffFactory.GetBuff("Burning Armor");
             tempBuff._durationTurns = 999;
@@ -908,9 +908,9 @@ public class EnemyFactory : MonoBehaviour
             {
                 a.armor.thermal = 20;
             }
-            w.Add(itemFactory.GetItem("Heavy Laser"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
             w[0]._ammoRemaining = 99;
-            w.Add(itemFactory.GetItem("Gatling Gun"));
+            w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
             w[1]._ammoRemaining = 99;
         }
 
@@ -923,14 +923,14 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 120;
             a.speed = 9;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Corrosive Shot"));
+            w.Add((Weapon)itemFactory.GetItem("Corrosive Shot"));
             w[0]._ammoRemaining = 99;
-            w.Add(itemFactory.GetItem("Grenade"));
+            w.Add((Weapon)itemFactory.GetItem("Grenade"));
             w[1]._ammoRemaining = 2;
             if (difficulty == Difficulty.Hard)
             {
                 a.armor.ballistic = 10;
-                Weapon tempWeapon = itemFactory.GetItem("Venom Grenade");
+                Weapon tempWeapon = (Weapon)itemFactory.GetItem("Venom Grenade");
                 tempWeapon._ammoRemaining = 2;
                 w.Add(tempWeapon);
             }
@@ -955,7 +955,7 @@ public class EnemyFactory : MonoBehaviour
                 a.armor.chemical = 20;
                 a.armor.nuclear = 20;
             }
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
             w[0]._ammoRemaining = 99;
             Buff tempBuff = BuffFactory.GetBuff("Burning Armor");
             tempBuff._durationTurns = 999;
@@ -979,11 +979,11 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 70;
             a.speed = 9;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Venom Grenade"));
+            w.Add((Weapon)itemFactory.GetItem("Venom Grenade"));
             w[0]._ammoRemaining = 99;
             if (difficulty == Difficulty.Hard)
             {
-                w.Add(itemFactory.GetItem("Gatling Gun"));
+                w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
             }
             Buff tempBuff = BuffFactory.GetBuff("Shadow Armor");
             tempBuff._durationTurns = 999;
@@ -1005,7 +1005,7 @@ public class EnemyFactory : MonoBehaviour
             {
                 a.speed = 35;
             }
-            w.Add(itemFactory.GetItem("Fireball"));
+            w.Add((Weapon)itemFactory.GetItem("Fireball"));
             w[0]._ammoRemaining = 99;
         }
 
@@ -1018,9 +1018,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 50;
             a.speed = 12;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Cannon"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
-            u.Add(itemFactory.GetItem("Explosive Rounds"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
+            u.Add((Utility)itemFactory.GetItem("Explosive Rounds"));
             u[0]._ammoRemaining = 1;
             Buff tempBuff = BuffFactory.GetBuff("DeathBlow Gatling Gun");
             tempBuff._durationTurns = 999;
@@ -1043,7 +1043,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 100;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Particle Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Particle Beam"));
             Buff tempBuff = BuffFactory.GetBuff("Cluster Shot");
             tempBuff._durationTurns = 999;
             tempBuff._lastsForever = true;
@@ -1059,11 +1059,11 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 250;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Acid Bomb"));
+            w.Add((Weapon)itemFactory.GetItem("Acid Bomb"));
             w[0]._ammoRemaining = 1;
-            w.Add(itemFactory.GetItem("Napalm"));
+            w.Add((Weapon)itemFactory.GetItem("Napalm"));
             w[1]._ammoRemaining = 3;
-            w.Add(itemFactory.GetItem("VX Gas"));
+            w.Add((Weapon)itemFactory.GetItem("VX Gas"));
             // The array indexes follow the Add order: 0 is Acid Bomb, 1 is Napalm, 2 is VX Gas.
             w[2]._ammoRemaining = 99;
             if (difficulty == Difficulty.Hard)
@@ -1087,9 +1087,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 50;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Railgun"));
-            w.Add(itemFactory.GetItem("Heavy Laser"));
-            u.Add(itemFactory.GetItem("Aegis"));
+            w.Add((Weapon)itemFactory.GetItem("Railgun"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
+            u.Add((Utility)itemFactory.GetItem("Aegis"));
             u[0]._ammoRemaining = 1;
             if (difficulty == Difficulty.Hard)
             {
@@ -1106,9 +1106,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 50;
             a.speed = 8;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Railgun"));
+            w.Add((Weapon)itemFactory.GetItem("Railgun"));
             w[0]._ammoRemaining = 1;
-            w.Add(itemFactory.GetItem("Gatling Gun"));
+            w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
             if (difficulty == Difficulty.Hard)
             {
                 w[0]._ammoRemaining = 4;
@@ -1124,9 +1124,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 70;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Flux Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Flux Beam"));
             w[0]._ammoRemaining = 2;
-            w.Add(itemFactory.GetItem("VX Gas"));
+            w.Add((Weapon)itemFactory.GetItem("VX Gas"));
             w[1]._ammoRemaining = 99;
             if (difficulty == Difficulty.Hard)
             {
@@ -1143,8 +1143,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 100;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
-            w.Add(itemFactory.GetItem("Magma Blast"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
+            w.Add((Weapon)itemFactory.GetItem("Magma Blast"));
             if (difficulty == Difficulty.Normal)
             {
                 // The Magma Blast ammo is set only on Normal. On Easy and Hard it keeps the amount
@@ -1162,9 +1162,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 250;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Railgun"));
+            w.Add((Weapon)itemFactory.GetItem("Railgun"));
             w[0]._ammoRemaining = 4;
-            w.Add(itemFactory.GetItem("Particle Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Particle Beam"));
             w[1]._ammoRemaining = 99;
             if (difficulty == Difficulty.Hard)
             {
@@ -1172,7 +1172,7 @@ public class EnemyFactory : MonoBehaviour
             }
             // Burning Armor is given both as a utility and as a buff. On Easy the utility is
             // removed by the Clear at the end, but the buff stays.
-            u.Add(itemFactory.GetItem("Burning Armor"));
+            u.Add((Utility)itemFactory.GetItem("Burning Armor"));
             Buff tempBuff = BuffFactory.GetBuff("Burning Armor");
             tempBuff._returnDamage.ballistic = 20;
             // Return damage is moved from thermal to ballistic, 20 on Normal and 50 on Hard,
@@ -1203,9 +1203,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 100;
             a.speed = 13;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Magma Blast"));
-            w.Add(itemFactory.GetItem("Gatling Gun"));
-            u.Add(itemFactory.GetItem("Aegis"));
+            w.Add((Weapon)itemFactory.GetItem("Magma Blast"));
+            w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
+            u.Add((Utility)itemFactory.GetItem("Aegis"));
             u[0]._ammoRemaining = 2;
             if (difficulty == Difficulty.Hard)
             {
@@ -1225,11 +1225,11 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 130;
             a.speed = 9;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Particle Beam"));
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
+            w.Add((Weapon)itemFactory.GetItem("Particle Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
             if (difficulty == Difficulty.Hard)
             {
-                w.Add(itemFactory.GetItem("Magma Blast"));
+                w.Add((Weapon)itemFactory.GetItem("Magma Blast"));
             }
         }
 
@@ -1242,8 +1242,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 120;
             a.speed = 15;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Heavy Laser"));
-            u.Add(itemFactory.GetItem("Medkit"));
+            w.Add((Weapon)itemFactory.GetItem("Heavy Laser"));
+            u.Add((Utility)itemFactory.GetItem("Medkit"));
             u[0]._ammoRemaining = 3;
         }
 
@@ -1256,8 +1256,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 90;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Acid Bomb"));
-            u.Add(itemFactory.GetItem("Heavy Medkit"));
+            w.Add((Weapon)itemFactory.GetItem("Acid Bomb"));
+            u.Add((Utility)itemFactory.GetItem("Heavy Medkit"));
             u[0]._ammoRemaining = 4;
         }
 
@@ -1270,13 +1270,13 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 300;
             a.speed = 9;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Atomic Warhead"));
+            w.Add((Weapon)itemFactory.GetItem("Atomic Warhead"));
             w[0]._ammoRemaining = 1;
-            w.Add(itemFactory.GetItem("Neutron Bomb"));
-            w.Add(itemFactory.GetItem("Acid Bomb"));
-            w.Add(itemFactory.GetItem("Napalm"));
-            w.Add(itemFactory.GetItem("Plasma Cannon"));
-            u.Add(itemFactory.GetItem("Heavy Medkit"));
+            w.Add((Weapon)itemFactory.GetItem("Neutron Bomb"));
+            w.Add((Weapon)itemFactory.GetItem("Acid Bomb"));
+            w.Add((Weapon)itemFactory.GetItem("Napalm"));
+            w.Add((Weapon)itemFactory.GetItem("Plasma Cannon"));
+            u.Add((Utility)itemFactory.GetItem("Heavy Medkit"));
             u[0]._ammoRemaining = 3;
             if (difficulty == Difficulty.Hard)
             {
@@ -1293,9 +1293,9 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 100;
             a.speed = 12;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Ice Beam"));
-            w.Add(itemFactory.GetItem("VX Gas"));
-            u.Add(itemFactory.GetItem("Heavy Medkit"));
+            w.Add((Weapon)itemFactory.GetItem("Ice Beam"));
+            w.Add((Weapon)itemFactory.GetItem("VX Gas"));
+            u.Add((Utility)itemFactory.GetItem("Heavy Medkit"));
             u[0]._ammoRemaining = 2;
             if (difficulty == Difficulty.Hard)
             {
@@ -1319,7 +1319,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 150;
             a.speed = 8;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Gatling Gun"));
+            w.Add((Weapon)itemFactory.GetItem("Gatling Gun"));
             if (difficulty == Difficulty.Hard)
             {
                 // Both values are set directly here, because the copy from max to current has
@@ -1338,10 +1338,10 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 90;
             a.speed = 9;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Cannon"));
-            u.Add(itemFactory.GetItem("Heavy Medkit"));
+            w.Add((Weapon)itemFactory.GetItem("Cannon"));
+            u.Add((Utility)itemFactory.GetItem("Heavy Medkit"));
             u[0]._ammoRemaining = 2;
-            u.Add(itemFactory.GetItem("Piercing Round"));
+            u.Add((Utility)itemFactory.GetItem("Piercing Round"));
             if (difficulty == Difficulty.Hard)
             {
                 // Both values are set directly, since current hit points were copied from the old
@@ -1360,8 +1360,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 75;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Wave Beam"));
-            u.Add(itemFactory.GetItem("Accelerator"));
+            w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
+            u.Add((Utility)itemFactory.GetItem("Accelerator"));
             u[0]._ammoRemaining = 1;
             if (difficulty == Difficulty.Hard)
             {
@@ -1381,17 +1381,17 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 500;
             a.speed = 17;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Magma Blast"));
+            w.Add((Weapon)itemFactory.GetItem("Magma Blast"));
             w[0]._ammoRemaining = 1;
-            w.Add(itemFactory.GetItem("Railgun"));
+            w.Add((Weapon)itemFactory.GetItem("Railgun"));
             w[1]._ammoRemaining = 1;
-            w.Add(itemFactory.GetItem("Flux Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Flux Beam"));
             w[2]._ammoRemaining = 1;
-            w.Add(itemFactory.GetItem("Wave Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
             // Each index matches the Add just before it, so only Wave Beam gets 99 shots.
             w[3]._ammoRemaining = 99;
-            u.Add(itemFactory.GetItem("Speed Boost"));
-            u.Add(itemFactory.GetItem("Ammo Pack"));
+            u.Add((Utility)itemFactory.GetItem("Speed Boost"));
+            u.Add((Utility)itemFactory.GetItem("Ammo Pack"));
             if (difficulty == Difficulty.Hard)
             {
                 a.speed = 25;
@@ -1411,8 +1411,8 @@ public class EnemyFactory : MonoBehaviour
             a.armor.nuclear = 10;
             a.maxHitPoints = 300;
             a.speed = 12;
-            w.Add(itemFactory.GetItem("Boulder"));
-            u.Add(itemFactory.GetItem("Ammo Pack"));
+            w.Add((Weapon)itemFactory.GetItem("Boulder"));
+            u.Add((Utility)itemFactory.GetItem("Ammo Pack"));
             u[0]._ammoRemaining = 1;
             if (difficulty == Difficulty.Hard)
             {
@@ -1440,9 +1440,9 @@ public class EnemyFactory : MonoBehaviour
                 // points.
                 a.curHitPoints = a.maxHitPoints;
             }
-            w.Add(itemFactory.GetItem("Wave Beam"));
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
-            u.Add(itemFactory.GetItem("Ammo Pack"));
+            w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
+            u.Add((Utility)itemFactory.GetItem("Ammo Pack"));
             u[0]._ammoRemaining = 1;
             Buff tempBuff = BuffFactory.GetBuff("Full Retaliation");
             tempBuff._durationTurns = 99;
@@ -1458,7 +1458,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 200;
             a.speed = 4;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Flux Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Flux Beam"));
             Buff tempBuff = BuffFactory.GetBuff("DeathBlow All Railgun");
             tempBuff._durationTurns = 99;
             buffs.Add(tempBuff);
@@ -1473,8 +1473,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 120;
             a.speed = 25;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Flux Beam"));
-            u.Add(itemFactory.GetItem("Catalyst"));
+            w.Add((Weapon)itemFactory.GetItem("Flux Beam"));
+            u.Add((Utility)itemFactory.GetItem("Catalyst"));
             u[0]._ammoRemaining = 99;
             if (difficulty == Difficulty.Hard)
             {
@@ -1493,11 +1493,11 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 150;
             a.speed = 7;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Particle Beam"));
-            w.Add(itemFactory.GetItem("Particle Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Particle Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Particle Beam"));
             if (difficulty == Difficulty.Hard)
             {
-                w.Add(itemFactory.GetItem("Wave Beam"));
+                w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
             }
         }
 
@@ -1510,8 +1510,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 800;
             a.speed = 5;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Railgun"));
-            u.Add(itemFactory.GetItem("Ammo Pack"));
+            w.Add((Weapon)itemFactory.GetItem("Railgun"));
+            u.Add((Utility)itemFactory.GetItem("Ammo Pack"));
             if (difficulty == Difficulty.Hard)
             {
                 a.speed = 9;
@@ -1534,10 +1534,10 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 500;
             a.speed = 25;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Plasma Cannon"));
-            w.Add(itemFactory.GetItem("Wave Beam"));
-            w.Add(itemFactory.GetItem("Railgun"));
-            w.Add(itemFactory.GetItem("Devourer"));
+            w.Add((Weapon)itemFactory.GetItem("Plasma Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Railgun"));
+            w.Add((Weapon)itemFactory.GetItem("Devourer"));
 
             if (difficulty == Difficulty.Hard)
             {
@@ -1557,8 +1557,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 100;
             a.speed = 10;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Particle Beam"));
-            u.Add(itemFactory.GetItem("Plutonium Isotope"));
+            w.Add((Weapon)itemFactory.GetItem("Particle Beam"));
+            u.Add((Utility)itemFactory.GetItem("Plutonium Isotope"));
             if (difficulty == Difficulty.Hard)
             {
                 Buff tempBuff = BuffFactory.GetBuff("DeathBlow All Wave Beam");
@@ -1577,8 +1577,8 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 150;
             a.speed = 8;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Wave Beam"));
-            w.Add(itemFactory.GetItem("Wave Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
 
             if (difficulty == Difficulty.Hard)
             {
@@ -1600,15 +1600,15 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 1000;
             a.speed = 15;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Plasma Cannon"));
+            w.Add((Weapon)itemFactory.GetItem("Plasma Cannon"));
             w[0]._ammoRemaining = 3;
-            w.Add(itemFactory.GetItem("Railgun"));
-            w.Add(itemFactory.GetItem("Wave Beam"));
-            w.Add(itemFactory.GetItem("Devourer"));
-            w.Add(itemFactory.GetItem("Rocket Launcher"));
-            u.Add(itemFactory.GetItem("Repairer"));
+            w.Add((Weapon)itemFactory.GetItem("Railgun"));
+            w.Add((Weapon)itemFactory.GetItem("Wave Beam"));
+            w.Add((Weapon)itemFactory.GetItem("Devourer"));
+            w.Add((Weapon)itemFactory.GetItem("Rocket Launcher"));
+            u.Add((Utility)itemFactory.GetItem("Repairer"));
             u[0]._ammoRemaining = 3;
-            u.Add(itemFactory.GetItem("Ammo Pack"));
+            u.Add((Utility)itemFactory.GetItem("Ammo Pack"));
             u[1]._ammoRemaining = 3;
             // Normal gets Retaliation and Hard gets Full Retaliation; Easy gets neither buff.
             if (difficulty == Difficulty.Normal)
@@ -1636,7 +1636,7 @@ public class EnemyFactory : MonoBehaviour
             a.maxHitPoints = 75;
             a.speed = 20;
             a.curHitPoints = a.maxHitPoints;
-            w.Add(itemFactory.GetItem("Shadow Attack"));
+            w.Add((Weapon)itemFactory.GetItem("Shadow Attack"));
             Buff tempBuff = BuffFactory.GetBuff("Shadow Armor");
             // No duration or lastsForever is set here, so this buff keeps the values BuffFactory
             // gives it.

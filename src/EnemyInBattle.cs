@@ -278,8 +278,8 @@ public class EnemyInBattle : CharacterInBattle
                 battleActionObject.transform.SetParent(GameObject.Find("Battle").transform);
                 BattleAction battleAction = battleActionObject.GetComponent<BattleAction>();
                 battleAction.SetData(util, target, null, this, weaponMultiplier, _curWeaponModifiers);
-                BattleFireAnimation battleFireAnimation = battleFireAnimationFactory.GetBattleFireAnimation(_name, "Utility");
-                battleAction.SetPosition(battleFireAnimation, this);
+                BattleFireAnimation utilityFireAnimation = battleFireAnimationFactory.GetBattleFireAnimation(_name, "Utility");
+                battleAction.SetPosition(utilityFireAnimation, this);
             }
             float particleDuration = 0;
 

@@ -57,7 +57,7 @@ public class EnterGameAfterCharacterCreation : MonoBehaviour {
                 newPlayerCharacter.EquipItem(itemFactory.GetItem("Rifle"), "weapon1");
                 newPlayerCharacter.EquipItem(itemFactory.GetItem("Heat Sink"), "utility1");
             }
-            if (playerClass == PlayerClass.Cannoneer) {
+            if (playerClass == PlayerClass.Mech) {
                 newPlayerCharacter.EquipItem(itemFactory.GetItem("Cannon"), "weapon1");
             }
             if (playerClass == PlayerClass.Medbot) {

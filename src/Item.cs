@@ -1,14 +1,5 @@
 using System.Linq;
 
-public enum ItemType {
-	LightWeapon, Exoskeleton, Nanofiber, MediumWeapon, HeavyWeapon, Plated, Mech, Shield, ArmorBuff, SpeedBuff, 
-	WeaponBuff, Debuff, Heal, None, Completion
-}
-
-public enum ItemSlot {
-	Weapon, Utility, Arms, Body, Legs, None
-}
-
 public class Item {
 	public string _name;
 	public string _description;

@@ -80,7 +80,7 @@ public class MenuLoadShopItemsList : MonoBehaviour
 		}
 		
 		//Based on the item, get all relevant items
-		if(weaponTypeSelected != MenuWeaponTypeSelected.Weapons || itemSlotSelected == ItemSlot.Weapon)
+		if(weaponTypeSelected != MenuWeaponTypeSelected.None || itemSlotSelected == ItemSlot.Weapon)
 		{
 			items = items.FindAll(x => x._slot == ItemSlot.Weapon);
 			
@@ -107,14 +107,14 @@ public class MenuLoadShopItemsList : MonoBehaviour
 		
 		// The filter blocks narrow one list in turn. If blocks for two different slots both apply,
 		// no items are left.
-		if(armorTypeSelected != MenuArmorTypeSelected.Armor
+		if(armorTypeSelected != MenuArmorTypeSelected.None
 		   || itemSlotSelected == ItemSlot.Arms
 		   || itemSlotSelected == ItemSlot.Body
 		   || itemSlotSelected == ItemSlot.Legs)
 		{
 			// A specific armor type spans all three armor slots. The plain Armor choice keeps only
 			// the selected slot.
-			if(armorTypeSelected != MenuArmorTypeSelected.Armor)
+			if(armorTypeSelected != MenuArmorTypeSelected.None)
 			{
 				items = items.FindAll(x => x._slot == ItemSlot.Arms
 				                      || x._slot == ItemSlot.Body
@@ -162,7 +162,7 @@ public class MenuLoadShopItemsList : MonoBehaviour
 			}
 		}
 		
-		if(utilityTypeSelected != MenuUtilityTypeSelected.Utility
+		if(utilityTypeSelected != MenuUtilityTypeSelected.None
 		   || itemSlotSelected == ItemSlot.Utility)
 		{
 			items = items.FindAll(x => x._slot == ItemSlot.Utility);

@@ -153,7 +153,7 @@ public class UpdatePlayerMenuInfo : MonoBehaviour {
 		if(playerCharacter._class == PlayerClass.Initial) {
 			classBackground.sprite = uiSpriteFactory.GetSprite("UInormalBG");
 		}
-		if(playerCharacter._class == PlayerClass.Kai) {
+		if(playerCharacter._class == PlayerClass.Mech) {
 			classBackground.sprite = uiSpriteFactory.GetSprite("UIorangeBG");
 		}
 		if(playerCharacter._class == PlayerClass.Mechanic) {

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using Rewired.Integration.UnityUI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+// Unity's part for the first scene: the Globals object that every scene holds, the GlobalData
+// prefab it clones, the title scene's objects, then the load of "Title".
+public static class Boot
+{
+    public static GameObject globalDataPrefab;
+
+    public static string DataDirectory { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"); } }
+
+    public static TextAsset Data(string file)
+    {
+        return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllText(Path.Combine(DataDirectory, file)));
+    }
+
+    // Starts the game afresh: the title scene loaded and its first frames run.
+    public static void Start()
+    {
+        Engine.Reset();
+        globalDataPrefab = GlobalDataPrefab();
+        Engine.RegisterScene("Title", () => { Globals(); Title(); });
+        Application.LoadLevel("Title");
+        Engine.Frames(3);
+    }
+
+    public static Globals Globals()
+    {
+        GameObject go = Make.Object("Globals", null, typeof(Globals), typeof(EventSystem), typeof(RewiredStandaloneInputModule));
+        go.tag = "Global";
+        for (int i = 0; i < 5; i++) go.AddComponent<AudioSource>();
+        go.GetComponent<EventSystem>().enabled = false;
+        go.GetComponent<Globals>().globalDataPrefab = globalDataPrefab;
+        return go.GetComponent<Globals>();
+    }
+
+    static GameObject GlobalDataPrefab()
+    {
+        GameObject go = Make.Prefab("GlobalData",
+            typeof(AutomaticTransitions), typeof(MusicSFXManager), typeof(SoundFactory), typeof(SaveLoadManager),
+            typeof(ItemFactory), typeof(EnemyFactory), typeof(CutsceneFactory), typeof(NpcTextFactory),
+            typeof(BattleFireAnimationFactory), typeof(AnimationFactory), typeof(UISpriteFactory), typeof(ParticlesFactory),
+            typeof(ProjectileSpriteFactory), typeof(BuffIconFactory), typeof(BuffAnimationFactory), typeof(ChoiceFactory));
+        go.GetComponent<CutsceneFactory>().dataFile = Data("cutscenes.txt");
+        go.GetComponent<SoundFactory>().soundWindupTimesFile = Data("soundWindupTimes.txt");
+        go.GetComponent<SoundFactory>().footstepTimesFile = Data("footstepTimes.txt");
+        go.GetComponent<NpcTextFactory>().npcTextFile = Data("npcText.txt");
+        go.GetComponent<BattleFireAnimationFactory>().dataFile = Data("battleFireAnimations.txt");
+        return go;
+    }
+
+    // The title scene: the main menu, the difficulty choice and the list of saves.
+    static void Title()
+    {
+        GameObject title = Make.Object("Title");
+        Make.Object("Scene Creation", title, typeof(SceneCreation)).GetComponent<SceneCreation>().sceneGameObjectName = "Title";
+        GameObject canvas = Make.Object("Canvas", title, typeof(Canvas));
+        GameObject mainMenu = Make.Object("Main Menu Panel", canvas);
+        GameObject difficulties = Make.Object("Difficulty Selection Panel", canvas);
+        GameObject loads = Make.Object("Loads Panel", canvas);
+        difficulties.SetActive(false);
+        loads.SetActive(false);
+
+        // Named "MenuManager" but holding no MenuManager, so the title's list helpers lay out
+        // their rows themselves.
+        TitleScreenManager manager = Make.Object("MenuManager", title, typeof(TitleScreenManager)).GetComponent<TitleScreenManager>();
+        manager.mainMenuPanel = mainMenu;
+        manager.difficultySelectionPanel = difficulties;
+        manager.loadsPanel = loads;
+        manager.acceptSound = Make.Clip("Accept");
+        manager.cancelSound = Make.Clip("Cancel");
+
+        Button newGame = Make.Button("NewGame", mainMenu);
+        Button load = Make.Button("Load Game", mainMenu, typeof(MenuLoadLoads));
+        Button credits = Make.Button("Credits", mainMenu, typeof(LoadCredits));
+        Button website = Make.Button("Website", mainMenu, typeof(GoToWebsite));
+        Button mailingList = Make.Button("Mailing List", mainMenu, typeof(GoToMailingList));
+        Button quit = Make.Button("Quit", mainMenu, typeof(QuitGame));
+        Make.Column(newGame, load, credits, website, mailingList, quit);
+        website.onClick.AddListener(website.GetComponent<GoToWebsite>().OpenWebsite);
+        mailingList.onClick.AddListener(mailingList.GetComponent<GoToMailingList>().OpenMailingList);
+
+        Make.Text("Difficulty Description", difficulties);
+        Button[] difficultyButtons = new Button[4];
+        Difficulty[] levels = { Difficulty.Story, Difficulty.Easy, Difficulty.Normal, Difficulty.Hard };
+        for (int i = 0; i < levels.Length; i++)
+        {
+            difficultyButtons[i] = Make.Button(levels[i].ToString(), difficulties, typeof(ResetData), typeof(ShowDifficultyDescription));
+            difficultyButtons[i].GetComponent<ResetData>().difficulty = levels[i];
+            difficultyButtons[i].GetComponent<ShowDifficultyDescription>().difficulty = levels[i];
+        }
+        Make.Column(difficultyButtons);
+        newGame.onClick.AddListener(() =>
+        {
+            mainMenu.SetActive(false);
+            difficulties.SetActive(true);
+            manager.SetObjectAsSelected(difficultyButtons[0].gameObject);
+        });
+
+        // The save list: a template row that MenuLoadLoads clones for each file.
+        GameObject row = Make.Button("Save Row", loads, typeof(MenuDoLoad)).gameObject;
+        Make.Text("Name", row);
+        Make.Text("Filename", row);
+        row.SetActive(false);
+        load.GetComponent<MenuLoadLoads>().copyObj = row;
+        load.onClick.AddListener(() =>
+        {
+            mainMenu.SetActive(false);
+            loads.SetActive(true);
+        });
+    }
+}
