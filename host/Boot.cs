@@ -11,6 +11,8 @@ public static class Boot
 {
     public static GameObject globalDataPrefab;
 
+    public static GameObject cutsceneManagerPrefab;
+
     public static string DataDirectory { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"); } }
 
     public static TextAsset Data(string file)
@@ -22,6 +24,7 @@ public static class Boot
     public static void Start()
     {
         Engine.Reset();
+        cutsceneManagerPrefab = CutsceneManagerPrefab();
         globalDataPrefab = GlobalDataPrefab();
         Engine.RegisterScene("Title", () => { Globals(); Title(); });
         Application.LoadLevel("Title");
@@ -35,6 +38,8 @@ public static class Boot
         for (int i = 0; i < 5; i++) go.AddComponent<AudioSource>();
         go.GetComponent<EventSystem>().enabled = false;
         go.GetComponent<Globals>().globalDataPrefab = globalDataPrefab;
+        // Serialized true on the prefab: only ActivateScene sets it, so the first scene needs it.
+        go.GetComponent<Globals>().doSceneInitialization = true;
         return go.GetComponent<Globals>();
     }
 
@@ -45,12 +50,40 @@ public static class Boot
             typeof(ItemFactory), typeof(EnemyFactory), typeof(CutsceneFactory), typeof(NpcTextFactory),
             typeof(BattleFireAnimationFactory), typeof(AnimationFactory), typeof(UISpriteFactory), typeof(ParticlesFactory),
             typeof(ProjectileSpriteFactory), typeof(BuffIconFactory), typeof(BuffAnimationFactory), typeof(ChoiceFactory));
+        go.GetComponent<AutomaticTransitions>().cutsceneManagerPrefab = cutsceneManagerPrefab;
         go.GetComponent<CutsceneFactory>().dataFile = Data("cutscenes.txt");
         go.GetComponent<SoundFactory>().soundWindupTimesFile = Data("soundWindupTimes.txt");
         go.GetComponent<SoundFactory>().footstepTimesFile = Data("footstepTimes.txt");
         go.GetComponent<NpcTextFactory>().npcTextFile = Data("npcText.txt");
         go.GetComponent<BattleFireAnimationFactory>().dataFile = Data("battleFireAnimations.txt");
+        MusicSFXManager sounds = go.GetComponent<MusicSFXManager>();
+        sounds.footsteps.Add(Make.Clip("Footstep"));
+        sounds.genericSoundsOnHit.Add(Make.Clip("Generic Hit"));
+        sounds.maleSoundsOnHit.Add(Make.Clip("Male Hit"));
+        sounds.femaleSoundsOnHit.Add(Make.Clip("Female Hit"));
+        sounds.metalSoundsOnHit.Add(Make.Clip("Metal Hit"));
         return go;
+    }
+
+    // The cutscene runner and the pieces it clones: text box, character, free text, screen shake,
+    // fade to black.
+    static GameObject CutsceneManagerPrefab()
+    {
+        CutsceneManager manager = Make.Prefab("CutsceneManager", typeof(CutsceneManager)).GetComponent<CutsceneManager>();
+        GameObject text = Make.Prefab("Cutscene Text", typeof(Image), typeof(CutsceneText));
+        Make.Text("Text", text);
+        Make.Text("Name", text);
+        Make.Object("Portrait", text, typeof(Image)).GetComponent<Image>().enabled = false;
+        Make.Object("EndOfText", text).SetActive(false);
+        manager.cutsceneTextPrefab = text;
+        manager.cutsceneCharacterPrafab = Make.Prefab("Cutscene Character", typeof(SpriteRenderer), typeof(SpriteAnimation), typeof(CutsceneObjectId));
+        GameObject freeText = Make.Prefab("Cutscene Free Text", typeof(CutsceneFreeText));
+        Make.Text("Text", freeText);
+        Make.Object("EndOfText", freeText);
+        manager.cutsceneFreeTextPrefab = freeText;
+        manager.screenShakePrefab = Make.Prefab("Screen Shake", typeof(CameraShake));
+        manager.fadeOutMapPrefab = Make.Prefab("Fade Out Map", typeof(Image), typeof(FadeOutMap));
+        return manager.gameObject;
     }
 
     // The title scene: the main menu, the difficulty choice and the list of saves.
@@ -91,6 +124,7 @@ public static class Boot
         {
             difficultyButtons[i] = Make.Button(levels[i].ToString(), difficulties, typeof(ResetData), typeof(ShowDifficultyDescription));
             difficultyButtons[i].GetComponent<ResetData>().difficulty = levels[i];
+            difficultyButtons[i].GetComponent<ResetData>().cutsceneManagerPrefab = cutsceneManagerPrefab;
             difficultyButtons[i].GetComponent<ShowDifficultyDescription>().difficulty = levels[i];
         }
         Make.Column(difficultyButtons);
