@@ -42,6 +42,7 @@ public class ResetData : MonoBehaviour {
         globals.difficulty = difficulty;
         globals.playerStartSpawnId = -1;
 
+        globals.sharedPlayerInfo = new SharedPlayerInfo();
         // create both characters
         Attributes attributes = PlayerAttributesFactory.GetInitialAttributes(PlayerClass.Initial, "Asher");
         PlayerCharacter pc1 = new PlayerCharacter("Asher", PlayerClass.Initial, attributes, globals.sharedPlayerInfo);
@@ -60,7 +61,6 @@ public class ResetData : MonoBehaviour {
         // add things to the cached stuff the player will touch upon load
 
         // Column 1
-        globals.sharedPlayerInfo = new SharedPlayerInfo();
         globals.sharedPlayerInfo._credits = new Credits();
         globals.sharedPlayerInfo._credits._amount = 20;
         globals.shopOptionsAvailable.Clear();
