@@ -95,6 +95,10 @@ public class HackableDoor : MonoBehaviour {
 			GetComponent<BoxCollider2D>().enabled = false;
 		}
 		isOpen = true;
+		if(!isCutscene && !globals.doorIdsOpened.Contains(doorId))
+		{
+			globals.doorIdsOpened.Add(doorId);
+		}
 		spriteRenderer.sortingOrder = orderInLayerWhenOpen;
 		if(!silent)
 		{

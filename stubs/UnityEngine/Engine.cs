@@ -227,6 +227,7 @@ namespace UnityEngine
             }
             SendAll("FixedUpdate");
             Physics();
+            MouseOver();
             SendAll("Update");
             SendAll("LateUpdate");
             SendAll("OnGUI");
@@ -512,6 +513,17 @@ namespace UnityEngine
         }
 
         // ---- pointer ----
+
+        // The collider under the pointer, seen through the main camera, hears OnMouseOver each frame.
+        static void MouseOver()
+        {
+            Camera camera = Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
+            if (camera == null) return;
+            Vector3 point = camera.ScreenToWorldPoint(mousePosition);
+            Collider2D hit = OverlapCircle(new Vector2(point.x, point.y), 0).FirstOrDefault();
+            if (hit == null) return;
+            foreach (MonoBehaviour mb in hit.gameObject.GetComponents<MonoBehaviour>()) if (Runs(mb) && mb.started) Send(mb, "OnMouseOver", null);
+        }
 
         // The host moved the pointer onto this object: its IPointerEnterHandlers hear it.
         internal static void PointerEnter(GameObject go)
