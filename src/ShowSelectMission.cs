@@ -10,6 +10,7 @@ public class ShowSelectMission : MonoBehaviour {
         // The interact button stays hidden until at least one mission has been completed.
         if (globals.lastCompletedMission == 0) {
             interactable.interactButton.SetActive(false);
+            interactable.enabled = false;
         }
 	}
 
