@@ -42,6 +42,6 @@ public class SaveLoadTests
         Assert.Equal(Difficulty.Hard, globals.difficulty);
         Assert.Equal(3, globals.currentMission);
         Assert.Equal("Title", Application.loadedLevelName);
-        File.Delete("saves\\savefile1.txt");
+        File.Delete("saves/savefile1.txt");
     }
 }
