@@ -98,6 +98,13 @@ public static class Boot
         difficulties.SetActive(false);
         loads.SetActive(false);
 
+        // The sparks running over the title's art: blank frames, each spark an Image.
+        TitleSparkManager sparks = Make.Object("Title Sparks", canvas, typeof(TitleSparkManager)).GetComponent<TitleSparkManager>();
+        sparks._titleSparkPrefab = Make.Prefab("Title Spark", typeof(Image), typeof(TitleSpark));
+        sparks._sparkGraphics = Resources.LoadAll<Sprite>("Title Spark");
+        sparks._sparkGraphicTimeToChange = 0.1f;
+        sparks._sparkSpeed = 100f;
+
         // Named "MenuManager" but holding no MenuManager, so the title's list helpers lay out
         // their rows themselves.
         TitleScreenManager manager = Make.Object("MenuManager", title, typeof(TitleScreenManager)).GetComponent<TitleScreenManager>();

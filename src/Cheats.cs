@@ -62,9 +62,9 @@ public class Cheats : MonoBehaviour {
                 backgroundCollider.SetActive(false);
             }
         } else {
-            GameObject backgroundCollider = GameObject.Find("BackgroundCollider");
+            Transform backgroundCollider = map.transform.Find("BackgroundCollider");
             if (backgroundCollider != null) { 
-                backgroundCollider.SetActive(true);
+                backgroundCollider.gameObject.SetActive(true);
             }
         }
         if (noEnemies) {
@@ -75,7 +75,7 @@ public class Cheats : MonoBehaviour {
                 }
             }
         } else {
-            MapEnemy[] allEnemies = map.transform.GetComponentsInChildren<MapEnemy>();
+            MapEnemy[] allEnemies = map.transform.GetComponentsInChildren<MapEnemy>(true);
             if (allEnemies != null) {
                 foreach (MapEnemy enemy in allEnemies) {
                     enemy.gameObject.SetActive(true);
@@ -90,7 +90,7 @@ public class Cheats : MonoBehaviour {
                 }
             }
         } else {
-            CutsceneTransition[] allCutscenes = map.transform.GetComponentsInChildren<CutsceneTransition>();
+            CutsceneTransition[] allCutscenes = map.transform.GetComponentsInChildren<CutsceneTransition>(true);
             if (allCutscenes != null) {
                 foreach (CutsceneTransition cutscene in allCutscenes) {
                     cutscene.gameObject.SetActive(true);

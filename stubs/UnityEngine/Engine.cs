@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
         static readonly List<KeyValuePair<string, bool>> pendingLoads = new List<KeyValuePair<string, bool>>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
@@ -295,6 +295,7 @@ namespace UnityEngine
 
         // ---- scenes ----
 
+        // As in Unity, a scene name is matched whatever its case.
         internal static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
         internal static void LoadLevel(string name, bool additive)

@@ -73,6 +73,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component
@@ -169,19 +170,21 @@ namespace UnityEngine
             return found.Length > 0 ? found[0] : default(T);
         }
 
-        // As in Unity, inactive objects are skipped.
-        public T[] GetComponentsInChildren<T>()
+        // As in Unity, inactive objects are skipped unless includeInactive is true.
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
-            if (activeInHierarchy) CollectInChildren(ownTransform, found);
+            if (includeInactive || activeInHierarchy) CollectInChildren(ownTransform, found, includeInactive);
             return found.ToArray();
         }
 
-        static void CollectInChildren<T>(Transform t, List<T> found)
+        static void CollectInChildren<T>(Transform t, List<T> found, bool includeInactive)
         {
-            if (!t.go.isActive) return;
+            if (!includeInactive && !t.go.isActive) return;
             found.AddRange(t.go.GetComponents<T>());
-            foreach (Transform child in t.children.ToArray()) CollectInChildren(child, found);
+            foreach (Transform child in t.children.ToArray()) CollectInChildren(child, found, includeInactive);
         }
 
         public static GameObject Find(string name)
