@@ -56,6 +56,8 @@ public static class Boot
         go.GetComponent<SoundFactory>().footstepTimesFile = Data("footstepTimes.txt");
         go.GetComponent<NpcTextFactory>().npcTextFile = Data("npcText.txt");
         go.GetComponent<BattleFireAnimationFactory>().dataFile = Data("battleFireAnimations.txt");
+        // The dreams' sounds (blank clips).
+        go.GetComponent<SoundFactory>().data.AddRange(new[] { Make.Clip("BountySuccess"), Make.Clip("FireBurning"), Make.Clip("Explosion1") });
         MusicSFXManager sounds = go.GetComponent<MusicSFXManager>();
         sounds.footsteps.Add(Make.Clip("Footstep"));
         sounds.genericSoundsOnHit.Add(Make.Clip("Generic Hit"));
