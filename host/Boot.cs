@@ -56,7 +56,12 @@ public static class Boot
         go.GetComponent<SoundFactory>().footstepTimesFile = Data("footstepTimes.txt");
         go.GetComponent<NpcTextFactory>().npcTextFile = Data("npcText.txt");
         go.GetComponent<BattleFireAnimationFactory>().dataFile = Data("battleFireAnimations.txt");
-        go.GetComponent<SoundFactory>().data.AddRange(new[] { Make.Clip("HackingTileMoved"), Make.Clip("Victory"), Make.Clip("ShieldDisable"), Make.Clip("ShieldEnable") });
+        // Blank clips for the sounds the scripts play by name.
+        foreach (string sound in new[] { "BountySuccess", "BuffArmor", "CombatEngaged", "DrivingEngine", "Explosion1", "FireBurning", "GameOver", "GotHitDriving",
+            "HackingTileMoved", "NoDamage", "ObjectiveSuccess", "Rain", "SceneTransition", "ShieldDisable", "ShieldEnable", "Victory" })
+        {
+            go.GetComponent<SoundFactory>().data.Add(Make.Clip(sound));
+        }
         MusicSFXManager sounds = go.GetComponent<MusicSFXManager>();
         sounds.footsteps.Add(Make.Clip("Footstep"));
         sounds.genericSoundsOnHit.Add(Make.Clip("Generic Hit"));
@@ -98,6 +103,13 @@ public static class Boot
         GameObject loads = Make.Object("Loads Panel", canvas);
         difficulties.SetActive(false);
         loads.SetActive(false);
+
+        // The sparks running over the title's art: blank frames, each spark an Image.
+        TitleSparkManager sparks = Make.Object("Title Sparks", canvas, typeof(TitleSparkManager)).GetComponent<TitleSparkManager>();
+        sparks._titleSparkPrefab = Make.Prefab("Title Spark", typeof(Image), typeof(TitleSpark));
+        sparks._sparkGraphics = Resources.LoadAll<Sprite>("Title Spark");
+        sparks._sparkGraphicTimeToChange = 0.1f;
+        sparks._sparkSpeed = 100f;
 
         // Named "MenuManager" but holding no MenuManager, so the title's list helpers lay out
         // their rows themselves.
