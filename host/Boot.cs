@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 // Unity's part for the first scene: the Globals object that every scene holds, the GlobalData
-// prefab it clones, the title scene's objects, then the load of "Title".
+// prefab it clones, the title scene's objects, then the load of "title".
 public static class Boot
 {
     public static GameObject globalDataPrefab;
@@ -26,8 +26,8 @@ public static class Boot
         Engine.Reset();
         cutsceneManagerPrefab = CutsceneManagerPrefab();
         globalDataPrefab = GlobalDataPrefab();
-        Engine.RegisterScene("Title", () => { Globals(); Title(); });
-        Application.LoadLevel("Title");
+        Engine.RegisterScene("title", () => { Globals(); Title(); });
+        Application.LoadLevel("title");
         Engine.Frames(3);
     }
 

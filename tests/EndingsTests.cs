@@ -82,7 +82,7 @@ public class EndingsTests
         Assert.Contains("meeting Kenton", GameObject.Find("Globals").GetComponent<Globals>().cutscenesPlayed);
         GameObject.Find("Back To Title").GetComponent<Button>().onClick.Invoke();
         Engine.Frames(2);
-        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Equal("title", Application.loadedLevelName);
         Assert.Empty(Engine.errors);
         File.Delete("saves/Autosave.txt");
     }

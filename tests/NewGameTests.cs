@@ -62,7 +62,7 @@ public class NewGameTests
 
         AssertNewGameParty();
         // The intro's map was loaded additively, so the saved scene is the title.
-        Assert.Equal(new[] { "Title", "Title" }, Engine.loadedScenes);
+        Assert.Equal(new[] { "title", "title" }, Engine.loadedScenes);
     }
 
     [Fact]

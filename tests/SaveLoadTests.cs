@@ -41,7 +41,7 @@ public class SaveLoadTests
         Assert.Contains("intro", globals.cutscenesPlayed);
         Assert.Equal(Difficulty.Hard, globals.difficulty);
         Assert.Equal(3, globals.currentMission);
-        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Equal("title", Application.loadedLevelName);
         File.Delete("saves/savefile1.txt");
     }
 }

@@ -316,12 +316,13 @@ namespace UnityEngine
                     Log("Level '" + load.Key + "' couldn't be loaded: no scene of that name is registered.");
                     continue;
                 }
+                string sceneName = scenes.Keys.First(k => string.Equals(k, load.Key, StringComparison.OrdinalIgnoreCase));
                 if (!load.Value)
                 {
                     foreach (GameObject go in objects.Where(o => o.inScene && o.transform.parentTransform == null && !o.keptOnLoad).ToArray()) DestroyNow(go);
-                    loadedLevelName = load.Key;
+                    loadedLevelName = sceneName;
                 }
-                loadedScenes.Add(load.Key);
+                loadedScenes.Add(sceneName);
                 Build(build);
             }
         }
