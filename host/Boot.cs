@@ -56,6 +56,7 @@ public static class Boot
         go.GetComponent<SoundFactory>().footstepTimesFile = Data("footstepTimes.txt");
         go.GetComponent<NpcTextFactory>().npcTextFile = Data("npcText.txt");
         go.GetComponent<BattleFireAnimationFactory>().dataFile = Data("battleFireAnimations.txt");
+        go.GetComponent<SoundFactory>().data.AddRange(new[] { Make.Clip("Victory"), Make.Clip("GotHitDriving"), Make.Clip("DrivingEngine") });
         MusicSFXManager sounds = go.GetComponent<MusicSFXManager>();
         sounds.footsteps.Add(Make.Clip("Footstep"));
         sounds.genericSoundsOnHit.Add(Make.Clip("Generic Hit"));
