@@ -39,7 +39,7 @@ public class DrivingTests
     {
         StartDrive();
         // The blank map is loaded and put on hold under the drive.
-        Assert.Equal(new[] { "Title", "driving mission intro", "blank" }, Engine.loadedScenes);
+        Assert.Equal(new[] { "title", "driving mission intro", "blank" }, Engine.loadedScenes);
         Assert.Null(GameObject.Find("Map"));
 
         Engine.keysHeld.Add(KeyCode.UpArrow);
