@@ -51,6 +51,7 @@ public static class Boot
             typeof(BattleFireAnimationFactory), typeof(AnimationFactory), typeof(UISpriteFactory), typeof(ParticlesFactory),
             typeof(ProjectileSpriteFactory), typeof(BuffIconFactory), typeof(BuffAnimationFactory), typeof(ChoiceFactory));
         go.GetComponent<AutomaticTransitions>().cutsceneManagerPrefab = cutsceneManagerPrefab;
+        go.GetComponent<ChoiceFactory>().choiceButtonPrefab = ChoiceButtonPrefab();
         go.GetComponent<CutsceneFactory>().dataFile = Data("cutscenes.txt");
         go.GetComponent<SoundFactory>().soundWindupTimesFile = Data("soundWindupTimes.txt");
         go.GetComponent<SoundFactory>().footstepTimesFile = Data("footstepTimes.txt");
@@ -82,8 +83,26 @@ public static class Boot
         Make.Object("EndOfText", freeText);
         manager.cutsceneFreeTextPrefab = freeText;
         manager.screenShakePrefab = Make.Prefab("Screen Shake", typeof(CameraShake));
-        manager.fadeOutMapPrefab = Make.Prefab("Fade Out Map", typeof(Image), typeof(FadeOutMap));
+        FadeOutMap fade = Make.Prefab("Fade Out Map", typeof(Image), typeof(FadeOutMap)).GetComponent<FadeOutMap>();
+        // FadeOutMap runs from finalColor to initialColor: clear to black.
+        fade.initialColor = Color.black;
+        fade.finalColor = new Color(0, 0, 0, 0);
+        manager.fadeOutMapPrefab = fade.gameObject;
         return manager.gameObject;
+    }
+
+    // One answer of a choice (tag "ChoiceButton", label "Text"), and the window that shows what
+    // the answer gave.
+    static GameObject ChoiceButtonPrefab()
+    {
+        GameObject button = Make.Prefab("Choice Button", typeof(Image), typeof(Button), typeof(ChoiceButton));
+        button.tag = "ChoiceButton";
+        Make.Text("Text", button);
+        TreasureWindow window = Make.Prefab("Treasure Window", typeof(Image), typeof(TreasureWindow)).GetComponent<TreasureWindow>();
+        Make.Text("Text", window.gameObject);
+        window.treasureSound = Make.Clip("Treasure");
+        button.GetComponent<ChoiceButton>().treasureWindowPrefab = window.gameObject;
+        return button;
     }
 
     // The title scene: the main menu, the difficulty choice and the list of saves.

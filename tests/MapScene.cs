@@ -43,6 +43,7 @@ public static class MapScene
         Make.Button("Button", skip, typeof(EndCutsceneButton));
         GameObject pause = Make.Object("Pause Cutscene Button", gui);
         Make.Button("Button", pause, typeof(PauseCutsceneButton));
+        Make.Text("Text", pause, "Pause");
         GameObject fadeIn = Make.Object("Fade In", gui);
         skip.SetActive(false);
         pause.SetActive(false);
