@@ -62,6 +62,7 @@ public static class Boot
         sounds.maleSoundsOnHit.Add(Make.Clip("Male Hit"));
         sounds.femaleSoundsOnHit.Add(Make.Clip("Female Hit"));
         sounds.metalSoundsOnHit.Add(Make.Clip("Metal Hit"));
+        go.GetComponent<SoundFactory>().data.AddRange(new[] { Make.Clip("SceneTransition"), Make.Clip("ObjectiveSuccess"), Make.Clip("BountySuccess"), Make.Clip("Rain") });
         return go;
     }
 

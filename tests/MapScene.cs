@@ -35,8 +35,8 @@ public static class MapScene
             Sprite.Create(new Texture2D(4000, 3000), new Rect(0, 0, 4000, 3000), new Vector2(0.5f, 0.5f));
 
         GameObject gui = Make.Object("MapGUI", map, typeof(Canvas), typeof(ListOfObjects));
-        Make.Object("Player Panel", gui);
-        Make.Object("Objective Panel", gui);
+        PartyPanels(gui);
+        ObjectivePanel(gui);
         Make.Button("Menu Button", gui, typeof(MenuButton));
         Make.Button("Interact Button", gui, typeof(InteractButton));
         GameObject skip = Make.Object("Skip Cutscene Button", gui);
@@ -48,5 +48,34 @@ public static class MapScene
         pause.SetActive(false);
         gui.GetComponent<ListOfObjects>().allObjects.AddRange(new[] { skip, pause, fadeIn });
         return map;
+    }
+
+    // The party's panels: one per party slot, the second to fourth shown only for that many members.
+    static void PartyPanels(GameObject gui)
+    {
+        UpdateMapPlayerPanels panels = Make.Object("Player Panel", gui, typeof(UpdateMapPlayerPanels)).GetComponent<UpdateMapPlayerPanels>();
+        GameObject[] slots = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            slots[i] = Make.Object("Player " + (i + 1), panels.gameObject, typeof(UpdatePlayerMapStatus));
+            slots[i].GetComponent<UpdatePlayerMapStatus>().playerPosition = i + 1;
+            Make.Object("Health", slots[i], typeof(Image));
+            Make.Object("Portrait", slots[i], typeof(Image));
+            for (int a = 1; a <= 3; a++) Make.Text("Ammo", Make.Object("Ammo " + a, slots[i]));
+        }
+        panels.player2Panel = slots[1];
+        panels.player3Panel = slots[2];
+        panels.player4Panel = slots[3];
+    }
+
+    // The mission's objective, with the particles it moves out on a change, and the bounties list.
+    static void ObjectivePanel(GameObject gui)
+    {
+        GameObject objective = Make.Object("Objective Panel", gui, typeof(UpdateObjectiveUI));
+        Make.Text("Objective", objective);
+        Make.Object("Objective Particles", objective, typeof(ParticleSystem));
+        GameObject bounties = Make.Object("Bounties Panel", objective, typeof(Image), typeof(UpdateBountiesUI));
+        Make.Text("Label", bounties);
+        Make.Text("Bounties", bounties);
     }
 }
