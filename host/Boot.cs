@@ -59,7 +59,7 @@ public static class Boot
         go.GetComponent<BattleFireAnimationFactory>().dataFile = Data("battleFireAnimations.txt");
         // Blank clips for the sounds the scripts play by name.
         foreach (string sound in new[] { "BountySuccess", "BuffArmor", "CombatEngaged", "DrivingEngine", "Explosion1", "FireBurning", "GameOver", "GotHitDriving",
-            "HackingTileMoved", "NoDamage", "ObjectiveSuccess", "Rain", "SceneTransition", "ShieldDisable", "ShieldEnable", "Victory" })
+            "HackingTileMoved", "NoDamage", "ObjectiveSuccess", "Rain", "SceneTransition", "ScrollingText", "ShieldDisable", "ShieldEnable", "Victory" })
         {
             go.GetComponent<SoundFactory>().data.Add(Make.Clip(sound));
         }
@@ -69,7 +69,6 @@ public static class Boot
         sounds.maleSoundsOnHit.Add(Make.Clip("Male Hit"));
         sounds.femaleSoundsOnHit.Add(Make.Clip("Female Hit"));
         sounds.metalSoundsOnHit.Add(Make.Clip("Metal Hit"));
-        go.GetComponent<SoundFactory>().data.AddRange(new[] { Make.Clip("SceneTransition"), Make.Clip("ObjectiveSuccess"), Make.Clip("BountySuccess"), Make.Clip("Rain") });
         return go;
     }
 
