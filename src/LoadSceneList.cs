@@ -18,7 +18,7 @@ public class LoadSceneList : MonoBehaviour
 		// Shown while cloning so the clones start active; hidden again at the end.
 		sceneCopy.SetActive(true);
 
-		List<string> scenes = GameObject.Find("Globals").GetComponent<Globals>().cutscenesPlayed;
+		List<string> scenes = new List<string>(GameObject.Find("Globals").GetComponent<Globals>().cutscenesPlayed);
 		// Remove data entries
 		scenes.RemoveAll(x => x.StartsWith("data-"));
 

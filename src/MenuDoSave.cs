@@ -40,7 +40,7 @@ public class MenuDoSave : MonoBehaviour
 			{
 				// Turns a path like saves\savefile7.txt into 7; names that don't parse are
 				// skipped.
-				string fileNum = file.Replace("saves\\savefile", string.Empty).Replace(".txt",string.Empty);
+				string fileNum = Path.GetFileName(file).Replace("savefile", string.Empty).Replace(".txt",string.Empty);
 				int num;
 				if (!int.TryParse(fileNum, out num))
 					continue;

@@ -519,7 +519,7 @@ public class SaveLoadManager : MonoBehaviour
 
         // A missing file keeps the current volumes, and a line that doesn't parse leaves that
         // volume unchanged.
-        if (!File.Exists("saves\\settings.txt"))
+        if (!File.Exists(Path.GetFullPath("saves\\settings.txt")))
             return;
 
         using (StreamReader inputFile = new StreamReader("saves\\settings.txt"))

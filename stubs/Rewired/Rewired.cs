@@ -101,5 +101,10 @@ namespace Rewired.UI.ControlMapper
     {
         bool open;
         public bool isOpen { get { return open; } }
+
+        // Rewired opens and closes its mapper from buttons in its own UI; the menu's Controls
+        // button calls Open.
+        public void Open() { open = true; }
+        public void Close(bool save) { open = false; }
     }
 }
