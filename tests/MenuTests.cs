@@ -266,7 +266,7 @@ public class MenuTests : IDisposable
         Assert.True(Engine.quitRequested);
         Program.Press(KeyCode.DownArrow);
         Program.Press(KeyCode.Return);
-        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Equal("title", Application.loadedLevelName);
         Assert.Empty(Engine.errors);
     }
 
