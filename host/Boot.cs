@@ -13,6 +13,9 @@ public static class Boot
 
     public static GameObject cutsceneManagerPrefab;
 
+    // The shot that fighters and the battle's buttons fire.
+    public static GameObject battleActionPrefab;
+
     public static string DataDirectory { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"); } }
 
     public static TextAsset Data(string file)
@@ -62,6 +65,44 @@ public static class Boot
         sounds.maleSoundsOnHit.Add(Make.Clip("Male Hit"));
         sounds.femaleSoundsOnHit.Add(Make.Clip("Female Hit"));
         sounds.metalSoundsOnHit.Add(Make.Clip("Metal Hit"));
+
+        // The battle's pieces, blank: the enemy fighter, and the particles, projectile sprites and
+        // buff icons and animations that the party's and the enemies' items name.
+        battleActionPrefab = BattleActionPrefab();
+        go.GetComponent<EnemyFactory>().enemyInBattlePrefab = Fighter("EnemyInBattle", typeof(EnemyInBattle));
+        foreach (string name in new[] { "RifleCharge", "RifleHit", "Laser", "LaserHit", "HeavyLaser", "HeavyLaserHit", "Rocket", "RocketHit", "SnakeVenomHit" })
+            go.GetComponent<ParticlesFactory>().data.Add(Make.Prefab(name, typeof(ParticleSystem), typeof(ParticleSystemAutoDestroy)));
+        foreach (string name in new[] { "RifleBullet", "MissileWithSmoke", "greenSpit", "medkit", "De-Buff" })
+            go.GetComponent<ProjectileSpriteFactory>().data.Add(Resources.LoadAll<Sprite>(name)[0]);
+        foreach (string name in new[] { "ballisticArmorBuff", "ballisticArmorDebuff", "allWeaponBuff" })
+            go.GetComponent<BuffIconFactory>().data.Add(Resources.LoadAll<Sprite>(name)[0]);
+        foreach (string name in new[] { "Medkit", "Aegis", "Piercing Round" })
+            go.GetComponent<BuffAnimationFactory>().data.Add(Make.Prefab(name, typeof(SpriteRenderer)));
+        return go;
+    }
+
+    // A shot in flight: hidden until it leaves, a trigger box that hits its target, and the
+    // animation a hit plays.
+    static GameObject BattleActionPrefab()
+    {
+        GameObject go = Make.Prefab("BattleAction", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(BattleAction));
+        go.tag = "BattleAction";
+        go.GetComponent<SpriteRenderer>().enabled = false;
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        go.GetComponent<BattleAction>()._battleAnimationPrefab = Make.Prefab("Battle Animation", typeof(SpriteRenderer), typeof(SpriteAnimation));
+        return go;
+    }
+
+    // A fighter (PlayerInBattle or EnemyInBattle): its sprite and the box its shots hit, its
+    // bars, and the floating text and buff icon it shows.
+    public static GameObject Fighter(string name, Type kind)
+    {
+        GameObject go = Make.Prefab(name, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(SpriteAnimation), kind, typeof(ShowHealthAndSpeedBar));
+        CharacterInBattle fighter = go.GetComponent<CharacterInBattle>();
+        fighter.movingTextPrefab = Make.Prefab("Moving Text", typeof(MovingText));
+        fighter.movingTextPrefab.GetComponent<MovingText>().guiSkin = new GUISkin();
+        fighter.buffIconPrefab = Make.Prefab("Buff Icon", typeof(SpriteRenderer));
+        if (fighter is EnemyInBattle) ((EnemyInBattle)fighter)._battleActionPrefab = battleActionPrefab;
         return go;
     }
 

@@ -20,6 +20,8 @@ public class BattleTutorial : MonoBehaviour {
 		this.globals = GameObject.Find("Globals").GetComponent<Globals>();
 		this.globalData = GameObject.Find("GlobalData");
 		this.tutorialTextObject = GameObject.Find("Battle Tutorial");
+		// Found before the check below: Update still runs once in the frame the object is destroyed.
+		this.battleManager = GameObject.Find("BattleManager").GetComponent<BattleManager>();
 
 		if (!this.globals.isBattleTutorialScene) {
 			Destroy(this.gameObject);
@@ -29,7 +31,6 @@ public class BattleTutorial : MonoBehaviour {
 
 		// Hides the general tutorial overlay so it does not stack with this battle's text.
 		GameObject.Find("Tutorials").SetActive(false);
-		this.battleManager = GameObject.Find("BattleManager").GetComponent<BattleManager>();
 
 		this.turn = 0;
 		this.tutorialText = this.tutorialTextObject.transform.FindChild("Text").GetComponent<Text>();

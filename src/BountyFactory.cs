@@ -168,7 +168,7 @@ public static class BountyFactory
 		if(bountyId == 14)
 		{
 			string rocketLauncher = "Rocket Launcher added to the shop!";
-			globals.shopOptionsAvailable.Add(rocketLauncher);
+			globals.shopOptionsAvailable.Add("Rocket Launcher");
 			specialReward = rocketLauncher;
 		}
 

@@ -20,16 +20,12 @@ public class EnemyFactory : MonoBehaviour
     Difficulty difficulty;
 
     /// <summary>
-    /// Caches ItemFactory and the difficulty once. A change to the Globals difficulty after this
-    /// point is not seen here.
+    /// Caches ItemFactory once.
     /// </summary>
     private void Start()
     {
         // ItemFactory must sit on the same GameObject as this component.
         itemFactory = GetComponent<ItemFactory>();
-        // A GameObject named "Globals" with a Globals component must exist. GameObject.Find
-        // returns null if none is found, and the GetComponent call then throws.
-        difficulty = GameObject.Find("Globals").GetComponent<Globals>().difficulty;
     }
 
     /// <summary>
@@ -408,10 +404,11 @@ public class EnemyFactory : MonoBehaviour
         // maybe run start if not already run
         if (itemFactory == null)
         {
-            // Only itemFactory is fetched here. difficulty is read in Start, so if this runs
-            // before Start, difficulty still holds the enum's default value.
             itemFactory = GetComponent<ItemFactory>();
         }
+        // The current difficulty, as chosen at New Game or loaded from a save. A GameObject named
+        // "Globals" with a Globals component must exist, or the GetComponent call throws.
+        difficulty = GameObject.Find("Globals").GetComponent<Globals>().difficulty;
 
         a = new Attributes();
         w = new List<Weapon>();
@@ -763,7 +760,7 @@ public class EnemyFactory : MonoBehaviour
             u[0]._ammoRemaining = 2;
             if (difficulty == Difficulty.Hard)
             {
-                Buff tempBuff = BuffFactory.GetBuff("Deathblow Gatling Gun");
+                Buff tempBuff = BuffFactory.GetBuff("DeathBlow Gatling Gun");
                 tempBuff._lastsForever = true;
                 tempBuff._durationTurns = 999;
                 buffs.Add(tempBuff);
@@ -1211,7 +1208,7 @@ public class EnemyFactory : MonoBehaviour
             {
                 u[0]._ammoRemaining = 99;
             }
-            Buff tempBuff = BuffFactory.GetBuff("Deathblow Acid Bomb");
+            Buff tempBuff = BuffFactory.GetBuff("DeathBlow Acid Bomb");
             tempBuff._durationTurns = 99;
             buffs.Add(tempBuff);
         }

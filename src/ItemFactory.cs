@@ -1208,6 +1208,29 @@ public class ItemFactory : MonoBehaviour {
             item._percentOfDamage.chemical = 100;
             
             return item;
+        } else if (name == "Flux Beam") {
+            Weapon item = new Weapon();
+            item._slot = ItemSlot.Weapon;
+            item._description = String.Empty;
+            item._type = ItemType.MediumWeapon;
+            item._useableByPlayerClass.Add(PlayerClass.Mech);
+            item._useableByPlayerClass.Add(PlayerClass.Technologist);
+            item._useableByPlayerClass.Add(PlayerClass.Ranger);
+            item._useableByPlayerClass.Add(PlayerClass.Cyborg);
+            item._useableByPlayerClass.Add(PlayerClass.Spreadbot);
+            item._name = name;
+            item._projectileGraphic = "blueLaser";
+            item._projectileSpeed = 9;
+            item._soundWhenFired = String.Empty;
+            item._creditsValue = 30;
+            // The nuclear one of the three 45-damage shop weapons, beside Magma Blast (thermal)
+            // and Toxic Beam (chemical).
+            item._ammoRemaining = 10;
+            item._aoeRange = 0;
+            item._baseDamage = 45;
+            item._percentOfDamage.nuclear = 100;
+            
+            return item;
         } else if (name == "Devourer") {
             Weapon item = new Weapon();
             item._slot = ItemSlot.Weapon;
