@@ -83,7 +83,7 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        float startTime = Engine.time;
+        [NonSerialized] float startTime = Engine.time;
         float durationValue = 5f;
         bool emission = true;
 
