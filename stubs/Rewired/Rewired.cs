@@ -51,18 +51,18 @@ namespace Rewired
 
 namespace Rewired.Integration.UnityUI
 {
-    // The UI input module: Accept clicks the selected button, the direction actions move the
-    // selection along its explicit navigation. Each acts once per press.
+    // The UI input module: Accept clicks the selected button, up and down move the selection along
+    // its explicit navigation. Each acts once per press.
     public sealed class RewiredStandaloneInputModule : MonoBehaviour
     {
-        bool acceptWasHeld, upWasHeld, downWasHeld, leftWasHeld, rightWasHeld;
+        bool acceptWasHeld, upWasHeld, downWasHeld;
 
         void Update()
         {
             Player player = ReInput.players.GetPlayer(0);
             bool accept = player.GetButton("Accept");
-            float vertical = player.GetAxis("Vertical Movement"), horizontal = player.GetAxis("Horizontal Movement");
-            bool up = vertical > 0, down = vertical < 0, left = horizontal < 0, right = horizontal > 0;
+            float vertical = player.GetAxis("Vertical Movement");
+            bool up = vertical > 0, down = vertical < 0;
             EventSystem eventSystem = GetComponent<EventSystem>();
             if (eventSystem != null && eventSystem.enabled)
             {
@@ -74,8 +74,6 @@ namespace Rewired.Integration.UnityUI
                     Selectable next = null;
                     if (up && !upWasHeld) next = nav.selectOnUp;
                     else if (down && !downWasHeld) next = nav.selectOnDown;
-                    else if (left && !leftWasHeld) next = nav.left;
-                    else if (right && !rightWasHeld) next = nav.right;
                     if (nav.mode == Navigation.Mode.Explicit && next != null && next.gameObject.activeInHierarchy && next.interactable)
                     {
                         eventSystem.SetSelectedGameObject(next.gameObject);
@@ -89,8 +87,6 @@ namespace Rewired.Integration.UnityUI
             acceptWasHeld = accept;
             upWasHeld = up;
             downWasHeld = down;
-            leftWasHeld = left;
-            rightWasHeld = right;
         }
     }
 }

@@ -32,7 +32,6 @@ namespace UnityEngine.UI
 
         Mode modeValue;
         Selectable up, down;
-        internal Selectable left, right;
 
         public Mode mode { get { return modeValue; } set { modeValue = value; } }
         public Selectable selectOnUp { get { return up; } set { up = value; } }
