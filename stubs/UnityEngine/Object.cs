@@ -173,7 +173,7 @@ namespace UnityEngine
         // As in Unity, inactive objects are skipped unless includeInactive is true.
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        internal T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
             if (includeInactive || activeInHierarchy) CollectInChildren(ownTransform, found, includeInactive);

@@ -1,14 +1,13 @@
 // Stand-in for Unity's Transform and RectTransform: a plain tree where a world position is the
 // parent's world position plus the local one, rotation is kept as Euler angles. Not Unity.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentTransform;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -110,8 +109,6 @@ namespace UnityEngine
             float c = Mathf.Cos(angle), s = Mathf.Sin(angle);
             position = position + new Vector3(x * c - y * s, x * s + y * c, z);
         }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 
     public sealed class RectTransform : Transform
