@@ -77,7 +77,9 @@ public static class Boot
         // buff icons and animations that the party's and the enemies' items name.
         battleActionPrefab = BattleActionPrefab();
         go.GetComponent<EnemyFactory>().enemyInBattlePrefab = Fighter("EnemyInBattle", typeof(EnemyInBattle));
-        foreach (string name in new[] { "RifleCharge", "RifleHit", "Laser", "LaserHit", "HeavyLaser", "HeavyLaserHit", "Rocket", "RocketHit", "SnakeVenomHit" })
+        foreach (string name in new[] { "CannonCharge", "CannonHit", "CorrosiveShot", "CorrosiveShotHit", "GatlingGunBullets", "GatlingGunCharge", "GatlingGunHit",
+            "HeavyLaser", "HeavyLaserHit", "HexCannon", "HexCannonCharge", "HexCannonHit", "IceBeam", "IceBeamHit", "Laser", "LaserHit", "NeutronBombHit",
+            "ParticleBeam", "ParticleBeamHit", "RifleCharge", "RifleHit", "Rocket", "RocketHit", "SnakeVenomHit", "VenomGrenadeHit" })
             go.GetComponent<ParticlesFactory>().data.Add(Make.Prefab(name, typeof(ParticleSystem), typeof(ParticleSystemAutoDestroy)));
         foreach (string name in new[] { "RifleBullet", "MissileWithSmoke", "greenSpit", "medkit", "De-Buff" })
             go.GetComponent<ProjectileSpriteFactory>().data.Add(Resources.LoadAll<Sprite>(name)[0]);

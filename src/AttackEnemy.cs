@@ -61,29 +61,55 @@ public class AttackEnemy : MonoBehaviour {
 		string particlesOnCharging = null;
 
 		if (item.GetType() == typeof(Weapon)) {
+			// As for enemies, the multiplier adds each buff's _weaponPercentModified; Cluster Shot,
+			// Accelerator and Ammo Pack last for one attack and are read and removed here.
+			bool cluster = false;
+			bool accelerator = false;
+			bool ammoPack = false;
+			for (int i = 0; i < playerTakingTurn._currentBuffs.Count; i++) {
+				Buff buff = playerTakingTurn._currentBuffs[i];
+				damagePercent += buff._weaponPercentModified;
+				cluster |= buff._name == "Cluster Shot";
+				accelerator |= buff._name == "Accelerator";
+				ammoPack |= buff._name == "Ammo Pack";
+				if (buff._name == "Cluster Shot" || buff._name == "Accelerator" || buff._name == "Ammo Pack") {
+					Destroy(buff._buffIconObject);
+					playerTakingTurn._currentBuffs.RemoveAt(i);
+					i--;
+				}
+			}
+
 			if (playerCharacter._class == PlayerClass.Ranger) {
 				damagePercent *= 1.5f;
+			}
+			if (accelerator) {
+				damagePercent *= 3f;
 			}
 
 			Weapon weapon = (Weapon)item;
 
-			// One shot at the target; the rest of the area around it, or every enemy for a
-			// Spreadbot, takes the splash.
-			List<CharacterInBattle> aoeTargets;
-			if (playerCharacter._class == PlayerClass.Spreadbot) {
-				aoeTargets = enemies.Cast<CharacterInBattle>().ToList();
+			// Cluster Shot fires at every enemy at 0.705 of the multiplier, Ammo Pack at full
+			// strength; otherwise one shot at the target, and the rest of the area around it, or
+			// every enemy for a Spreadbot, takes the splash.
+			if (cluster || ammoPack) {
+				foreach (EnemyInBattle enemy in enemies) {
+					if (cluster) {
+						Fire(weapon, enemy, null, damagePercent * 0.705f, battleFireAnimation);
+					}
+					if (ammoPack) {
+						Fire(weapon, enemy, null, damagePercent, battleFireAnimation);
+					}
+				}
 			} else {
-				aoeTargets = Utils.FindTargets(enemies, target, weapon._aoeRange);
+				List<CharacterInBattle> aoeTargets;
+				if (playerCharacter._class == PlayerClass.Spreadbot) {
+					aoeTargets = enemies.Cast<CharacterInBattle>().ToList();
+				} else {
+					aoeTargets = Utils.FindTargets(enemies, target, weapon._aoeRange);
+				}
+				aoeTargets.Remove(target);
+				Fire(weapon, target, aoeTargets, damagePercent, battleFireAnimation);
 			}
-			aoeTargets.Remove(target);
-
-			GameObject battleActionObject = (GameObject)Instantiate(battleActionPrefab);
-			battleActionObject.transform.SetParent(GameObject.Find("Battle").transform);
-
-			BattleAction battleAction = battleActionObject.GetComponent<BattleAction>();
-
-			battleAction.SetData(weapon, target, aoeTargets, playerTakingTurn, damagePercent, playerTakingTurn._curWeaponModifiers);
-			battleAction.SetPosition(battleFireAnimation, playerTakingTurn);
 
 			weapon._ammoRemaining--;
 			// A used-up weapon is cleared from every weapon slot holding this same instance.
@@ -122,13 +148,7 @@ public class AttackEnemy : MonoBehaviour {
 			// One BattleAction per enemy inside the area range around the target.
 			List<CharacterInBattle> allTargets = Utils.FindTargets(enemies, target, utility._aoeRange);
 			foreach (CharacterInBattle targetInGroup in allTargets) {
-				GameObject battleActionObject = (GameObject)Instantiate(battleActionPrefab);
-				battleActionObject.transform.SetParent(GameObject.Find("Battle").transform);
-
-				BattleAction battleAction = battleActionObject.GetComponent<BattleAction>();
-
-				battleAction.SetData(utility, targetInGroup, null, playerTakingTurn, damagePercent, playerTakingTurn._curWeaponModifiers);
-				battleAction.SetPosition(battleFireAnimation, playerTakingTurn);
+				Fire(utility, targetInGroup, null, damagePercent, battleFireAnimation);
 			}
 
 			utility._ammoRemaining--;
@@ -161,5 +181,17 @@ public class AttackEnemy : MonoBehaviour {
 		playerTakingTurn.DoSlotAnimation(this.slot, timeFinishCharging);
 
 		this.battleManager.FinishTurn();
+	}
+
+	private void Fire(Item item, CharacterInBattle target, List<CharacterInBattle> aoeTargets, float damagePercent, BattleFireAnimation battleFireAnimation)
+	{
+		PlayerInBattle playerTakingTurn = this.battleManager.playerTakingTurn;
+		GameObject battleActionObject = (GameObject)Instantiate(battleActionPrefab);
+		battleActionObject.transform.SetParent(GameObject.Find("Battle").transform);
+
+		BattleAction battleAction = battleActionObject.GetComponent<BattleAction>();
+
+		battleAction.SetData(item, target, aoeTargets, playerTakingTurn, damagePercent, playerTakingTurn._curWeaponModifiers);
+		battleAction.SetPosition(battleFireAnimation, playerTakingTurn);
 	}
 }

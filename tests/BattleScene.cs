@@ -102,6 +102,7 @@ public static class BattleScene
         abilities.abilityButton.SetActive(false);
         abilities.closeButton = Make.Button("Close Portal Window", abilities.gameObject).gameObject;
         abilities.closeButton.GetComponent<Button>().onClick.AddListener(abilities.CloseMenu);
+        Make.Column(abilities.abilityButton.GetComponent<Button>(), abilities.closeButton.GetComponent<Button>());
         portal.onClick.AddListener(abilities.Load);
 
         // The equip choice that opens on a player's own slot.
@@ -112,7 +113,9 @@ public static class BattleScene
         Make.Text("Ammo", equip.itemButton);
         equip.itemButton.SetActive(false);
         equip.noItemsToEquipLabel = Hidden("No Items To Equip", manager.selectItemPanel);
-        Make.Button("Close Item Panel", manager.selectItemPanel).onClick.AddListener(equip.CloseMenu);
+        Button closeItems = Make.Button("Close Item Panel", manager.selectItemPanel);
+        closeItems.onClick.AddListener(equip.CloseMenu);
+        Make.Column(equip.itemButton.GetComponent<Button>(), closeItems);
 
         for (int i = 1; i <= 4; i++)
         {

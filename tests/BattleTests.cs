@@ -263,6 +263,38 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void APlayersShotTakesItsWeaponBuffsAndEveryItemsParticles()
+    {
+        Start(false);
+        List<PlayerCharacter> party = Party(PlayerClass.Ranger, PlayerClass.Mech);
+        party[0]._weapon2 = (Weapon)NewItem("Particle Beam");
+        party[1]._weapon1 = (Weapon)NewItem("Cannon");
+        StartNamedBattle("Tyse house");
+        EnemyInBattle left = Manager.enemies[0], right = Manager.enemies[1];
+        PlayerInBattle ranger = Manager.players[0];
+
+        // Scope adds 30% to the Ranger's 1.5; Cluster Shot then hits each enemy at 0.705 of it, once.
+        ranger.GetHitByBuff(BuffFactory.GetBuff("Scope"));
+        Fire(0, "Enemy Button 2", 1);
+        Engine.Frames(300);
+        Assert.Equal(100 - 19, left._curAttributes.curHitPoints);
+        ranger.GetHitByBuff(BuffFactory.GetBuff("Cluster Shot"));
+        Fire(0, "Enemy Button 2", 1);
+        Engine.Frames(600);
+        Assert.Equal(new[] { 81 - 13, 100 - 13 }, new[] { left._curAttributes.curHitPoints, right._curAttributes.curHitPoints });
+        Assert.DoesNotContain(ranger._currentBuffs, b => b._name == "Cluster Shot");
+
+        // The Mech's Cannon charges, twice, and the turn passes; the Ranger's Particle Beam flies.
+        Fire(1, "Enemy Button 3", 1);
+        Fire(1, "Enemy Button 3", 1);
+        Assert.NotSame(Manager.players[1], Manager.playerTakingTurn);
+        Fire(0, "Enemy Button 3", 2);
+        Engine.Frames(600);
+        Assert.Equal(87 - 2 * 20 - 45, right._curAttributes.curHitPoints);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
     public void MapEnemiesSeeFartherOnHarderDifficultiesAndStoryWinsAtOnce()
     {
         Start(true, "Zaine");
@@ -408,8 +440,8 @@ public class BattleTests : IDisposable
         Assert.Equal("Player Slot 1", Selected);
         Keys(Accept);
         Assert.Equal(new[] { "Rifle", "Laser" }, GameObject.FindGameObjectsWithTag("EquipItem").Select(i => i.transform.FindChild("Name").GetComponent<Text>().text));
-        Keys(Accept);
-        Assert.Equal("Rifle", globals.playerCharacters[0]._weapon1._name);
+        Keys(Down, Accept);
+        Assert.Equal("Laser", globals.playerCharacters[0]._weapon1._name);
 
         UntilPlayersTurn();
         Assert.Equal("Zaine", Manager.playerTakingTurn._name);
