@@ -67,7 +67,7 @@ public class MenuLoadLoads : MonoBehaviour
 			
 			// ReadLine gives null for an empty file. Null or empty first lines are skipped without
 			// advancing count, so no gap is left in the rows.
-			if(string.IsNullOrEmpty(saveName))
+			if(string.IsNullOrEmpty(saveName) || fileName.Contains("settings"))
 			{
 				continue;
 			}

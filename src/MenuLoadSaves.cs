@@ -55,7 +55,7 @@ public class MenuLoadSaves : MonoBehaviour
 			} catch (System.Exception)
 			{ }
 			
-			if(string.IsNullOrEmpty(saveName))
+			if(string.IsNullOrEmpty(saveName) || fileName.Contains("settings"))
 			{
 				continue;
 			}

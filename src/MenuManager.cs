@@ -416,7 +416,8 @@ public class MenuManager : MonoBehaviour
 	{
 		foreach (GameObject characterButton in characterButtons)
 		{
-			characterButton.GetComponent<Button>().interactable = true;
+			if (characterButton != null)
+				characterButton.GetComponent<Button>().interactable = true;
 		}
 		// characterButtons must have at least one entry.
 		SetObjectAsSelected(characterButtons[0]);
@@ -426,7 +427,8 @@ public class MenuManager : MonoBehaviour
 	{
 		foreach (GameObject characterButton in characterButtons)
 		{
-			characterButton.GetComponent<Button>().interactable = false;
+			if (characterButton != null)
+				characterButton.GetComponent<Button>().interactable = false;
 		}
 	}
 }

@@ -10,8 +10,9 @@ public class MenuTests : IDisposable
 {
     Globals globals;
 
-    // The start's boot, a map, and the menu opened from it with the Menu key.
-    void OpenMenu()
+    // The start's boot, a map, and the menu opened from it with the Menu key; the party cut down
+    // to its first members when asked.
+    void OpenMenu(int members = 4)
     {
         Boot.Start();
         MenuScene.Register();
@@ -19,6 +20,7 @@ public class MenuTests : IDisposable
         Application.LoadLevel("camp command center");
         Engine.Frames(3);
         globals = GameObject.Find("Globals").GetComponent<Globals>();
+        globals.playerCharacters.RemoveRange(members, 4 - members);
         Program.Press(KeyCode.Tab);
     }
 
@@ -101,6 +103,24 @@ public class MenuTests : IDisposable
         Assert.Equal(53, globals.sharedPlayerInfo._credits._amount);
         Assert.Equal(zaine._attributes.maxHitPoints, zaine._attributes.curHitPoints);
         Assert.Equal(asher._attributes.maxHitPoints, asher._attributes.curHitPoints);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void ATwoMemberPartyIsHealedAndEscapeLeavesTheSubmenu()
+    {
+        OpenMenu(2);
+        PlayerCharacter zaine = globals.playerCharacters[0];
+        zaine._attributes.curHitPoints = 17;
+        Program.Press(KeyCode.Return);
+        Program.Press(KeyCode.DownArrow);
+        Program.Press(KeyCode.Return);
+        Assert.Equal("Button", Selected());
+        Program.Press(KeyCode.Return);
+        Assert.Equal(67, zaine._attributes.curHitPoints);
+        Program.Press(KeyCode.Escape);
+        Assert.Equal("Heal", Selected());
+        Assert.False(At("Submenu Panel/Heal").activeSelf);
         Assert.Empty(Engine.errors);
     }
 
@@ -227,6 +247,30 @@ public class MenuTests : IDisposable
         Assert.Equal(56, globals.sharedPlayerInfo._credits._amount);
         Assert.Null(GameObject.Find("Menu"));
         Assert.True(GameObject.Find("Map").activeSelf);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void AfterAVolumeChangeTheLoadListsHoldOnlySaves()
+    {
+        OpenMenu();
+        Click("Main Menu/Save");
+        Program.Press(KeyCode.Return);
+        Click("Main Menu/Options");
+        At("Main Menu/Options/Popup/Border/Music").GetComponent<Slider>().value = 0.3f;
+        Engine.Frames(120);
+        globals.playerCharacters.RemoveRange(1, 3);
+        Click("Main Menu/Load");
+        Assert.Equal(new[] { "saves/savefile1.txt", "saves/Autosave.txt" }, Rows("ItemRow", "Filename"));
+        Program.Press(KeyCode.Return);
+        Assert.Equal(new[] { "Zaine", "Asher", "Adara", "Kailyn" }, globals.playerCharacters.Select(p => p._name));
+
+        Boot.Start();
+        Program.Press(KeyCode.DownArrow);
+        Program.Press(KeyCode.Return);
+        Assert.Equal(new[] { "saves/savefile1.txt", "saves/Autosave.txt" }, Rows("ItemRow", "Filename"));
+        Program.Press(KeyCode.Return);
+        Assert.Equal(4, GameObject.Find("Globals").GetComponent<Globals>().playerCharacters.Count);
         Assert.Empty(Engine.errors);
     }
 
