@@ -18,6 +18,7 @@ public class BountyAddedPopup : MonoBehaviour {
 		// Only the first id is checked: if it is already held, the whole list counts as granted
 		// and nothing is added. bountiesAdded must not be empty.
 		if (globals.sharedPlayerInfo._bounties.Find(x => x._id == bountiesAdded[0]) != null) {
+			enabled = false;
 			Destroy(this);
 			return;
 		}

@@ -55,7 +55,8 @@ public class Cheats : MonoBehaviour {
         if (map == null) {
             return;
         }
-        // The chosen state is applied every frame, not only when a key changes it.
+        // The chosen state is applied every frame, not only when a key changes it; enemies and
+        // cutscene triggers are shown again only while Shift turns their cheat back on.
         if (noWalls) {
             GameObject backgroundCollider = GameObject.Find("BackgroundCollider");
             if (backgroundCollider != null) { 
@@ -74,7 +75,7 @@ public class Cheats : MonoBehaviour {
                     enemy.gameObject.SetActive(false);
                 }
             }
-        } else {
+        } else if (shiftPushed && Input.GetKey(KeyCode.E)) {
             MapEnemy[] allEnemies = map.transform.GetComponentsInChildren<MapEnemy>(true);
             if (allEnemies != null) {
                 foreach (MapEnemy enemy in allEnemies) {
@@ -89,7 +90,7 @@ public class Cheats : MonoBehaviour {
                     cutscene.gameObject.SetActive(false);
                 }
             }
-        } else {
+        } else if (shiftPushed && Input.GetKey(KeyCode.T)) {
             CutsceneTransition[] allCutscenes = map.transform.GetComponentsInChildren<CutsceneTransition>(true);
             if (allCutscenes != null) {
                 foreach (CutsceneTransition cutscene in allCutscenes) {

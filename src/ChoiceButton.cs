@@ -17,6 +17,7 @@ public class ChoiceButton : MonoBehaviour {
     }
 
     private void MakeChoice() {
+        GameObject.Find("Globals").GetComponent<Globals>().ResumeMovementInCurrentScene();
         // The button's label text is passed as the selected option.
         List<string> treasure = choiceFactory.ChoiceMade(choiceId, transform.FindChild("Text").GetComponent<Text>().text);
         // A treasure window appears only if the choice gives at least one entry, with one entry
@@ -27,7 +28,6 @@ public class ChoiceButton : MonoBehaviour {
             treasureWindow.text = string.Join("\n", treasure.ToArray());
             treasureWindow.worldPosition = GameObject.Find("Player").transform.position;
         }
-        GameObject.Find("Globals").GetComponent<Globals>().ResumeMovementInCurrentScene();
         // Removes every option button, this one included. Destroy takes effect at the end of the
         // frame, so the rest of this method still runs.
         GameObject[] choiceButtons = GameObject.FindGameObjectsWithTag("ChoiceButton");

@@ -286,6 +286,7 @@ public class HackingManager : MonoBehaviour
 	
 	public void DeactivateLevel()
 	{
+		InputKeys.MarkPressSeen();
 		globals.DeactivateScene(false);
 	}
 	

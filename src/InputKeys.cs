@@ -65,6 +65,16 @@ public static class InputKeys
 		wasPressedLastFrame[5] = CancelHeld ();
 		wasPressedLastFrame[6] = MenuHeld ();
 	}
+
+	// Counts whatever is held now as held last frame too, so the next Update doesn't read it as
+	// a press: for handlers that leave a scene on a press.
+	public static void MarkPressSeen ()
+	{
+		for (int i = 0; i < wasPressedLastFrame.Length; i++)
+		{
+			wasPressedLastFrame[i] = true;
+		}
+	}
 	
 	// returns true if up was pressed this frame
 	public static bool Up ()

@@ -14,6 +14,7 @@ public class LoadCredits : MonoBehaviour
 	
 	void Credits()
 	{
+        InputKeys.MarkPressSeen();
         // Switches to the "credits" scene, replacing the title screen.
         Application.LoadLevel("credits");
 	}

@@ -149,6 +149,34 @@ public class CutsceneTests
     }
 
     [Fact]
+    public void BroenStaysStillAfterHisOfferIsAccepted()
+    {
+        Boot.Start();
+        Globals().sharedPlayerInfo._bounties.Add(BountyFactory.GetBounty(5));
+        MapScene.Register("prison", map =>
+        {
+            GameObject choice = Make.Object("Choice", map, typeof(BoxCollider2D), typeof(Choice));
+            choice.GetComponent<BoxCollider2D>().isTrigger = true;
+            choice.GetComponent<Choice>().choiceId = "optional prison sequence";
+            GameObject broen = Make.Object("Broen", map, typeof(SpriteRenderer), typeof(SpriteAnimation), typeof(BoxCollider2D), typeof(MapEnemy));
+            broen.transform.position = new Vector3(5, 0, 0);
+            broen.GetComponent<MapEnemy>().currentAIType = MapEnemy.EnemyOnMapAIType.Patrol;
+            broen.GetComponent<MapEnemy>().speed = 1;
+            Make.Object("Circle", broen);
+        });
+        Application.LoadLevel("prison");
+        Engine.Frames(3);
+        GameObject[] answers = GameObject.FindGameObjectsWithTag("ChoiceButton");
+        Assert.Equal("Accept his offer", answers[0].transform.FindChild("Text").GetComponent<Text>().text);
+        answers[0].GetComponent<Button>().onClick.Invoke();
+        Vector3 at = GameObject.Find("Broen").transform.position;
+        Engine.Frames(30);
+        Assert.Equal(at, GameObject.Find("Broen").transform.position);
+        Assert.Empty(Engine.errors);
+        File.Delete("saves/Autosave.txt");
+    }
+
+    [Fact]
     public void ParserSkipsLinesWithoutColonSplitsOnDashesAndBreaksTextOnTilde()
     {
         Boot.Start();

@@ -25,11 +25,13 @@ public class EndingsTests
             Make.Object("BackgroundCollider", map);
             Make.Object("Enemy", map, typeof(SpriteRenderer), typeof(SpriteAnimation), typeof(MapEnemy));
             Make.Object("Trigger", map, typeof(CutsceneTransition));
+            Make.Object("Ambush", map, typeof(SpriteRenderer), typeof(SpriteAnimation), typeof(MapEnemy)).SetActive(false);
             Make.Object("Cheats", map, typeof(Cheats)).GetComponent<Cheats>().debugTextPrefab = debugText;
         });
         Application.LoadLevel("cheats map");
         Engine.Frames(3);
         Transform scene = GameObject.Find("Map").transform;
+        Assert.False(scene.FindChild("Ambush").gameObject.activeSelf);
         Text overlay = GameObject.Find("Debug Text").transform.FindChild("Text").GetComponent<Text>();
         Assert.Equal("Shift to enable, Ctrl to disable\nCutscenes (T) - True\nEnemies (E) - True\nWalls (W) - True", overlay.text);
 
@@ -52,7 +54,6 @@ public class EndingsTests
     {
         Boot.Start();
         Engine.RegisterScene("credits", () => Make.Object("Credits", null, typeof(EndCredits)));
-        // Clicked: a Return press would also reach EndCredits on the credits' first frame.
         GameObject.Find("Credits").GetComponent<Button>().onClick.Invoke();
         Engine.Frames(2);
         Assert.Equal("credits", Application.loadedLevelName);
@@ -61,6 +62,10 @@ public class EndingsTests
         Assert.Equal("title", Application.loadedLevelName);
         Assert.Equal("title", GameObject.Find("Globals").GetComponent<Globals>().currentSceneName);
         Assert.NotNull(GameObject.Find("Main Menu Panel"));
+        Program.Press(KeyCode.DownArrow);
+        Program.Press(KeyCode.DownArrow);
+        Program.Press(KeyCode.Return);
+        Assert.Equal("credits", Application.loadedLevelName);
 
         // The last cutscene of the demo, played on its map, ends on the demo's end screen.
         Engine.RegisterScene("demoEnd", () =>

@@ -100,6 +100,18 @@ public class HackingTests
         Assert.Empty(Engine.errors);
     }
 
+    [Fact]
+    public void BackByKeysLeavesTheHackWithTheDoorShut()
+    {
+        EnterHack(2);
+        Program.Press(KeyCode.Tab);
+        Program.Press(KeyCode.Return);
+        Assert.Null(GameObject.Find("Hacking"));
+        Assert.True(GameObject.Find("Map").activeSelf);
+        Assert.False(door.isOpen);
+        Assert.Empty(Engine.errors);
+    }
+
     // Each pipe in its own level between a start and an end; the pipes whose level is won.
     static string[] Connecting(string layout, params string[] pipes)
     {
@@ -172,6 +184,14 @@ public class HackingTests
         Assert.Equal("shield", shield.sprite.name);
         Assert.True(locked.isEnemyControlled);
         Assert.Equal(new[] { "HackingTileMoved", "ShieldDisable", "Victory", "HackingTileMoved", "ShieldEnable" }, Engine.soundsPlayed);
+
+        // The first selection lands on a locked pipe: Return leaves it.
+        HackScene.Register("hack shield", "__ Hv __ / S> I^ E<");
+        Application.LoadLevel("hack shield");
+        Engine.Frames(2);
+        Program.Press(KeyCode.Return);
+        Assert.Equal(HackingDirection.Up, Tile("Tile 1,0").rotation);
+        Assert.False(Shown("Win").enabled);
         Assert.Empty(Engine.errors);
     }
 }

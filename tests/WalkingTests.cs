@@ -277,6 +277,10 @@ public class WalkingTests : IDisposable
         Assert.DoesNotContain("Npc text 1", Shown());
         Engine.Frames(50);
         Assert.Null(GameObject.Find("Move Tutorial"));
+        // Back on the map, the bounties already held add nothing.
+        Application.LoadLevel("Camp");
+        Engine.Frames(3);
+        Assert.DoesNotContain("Bounties Added", Shown());
         Assert.Empty(Engine.errors);
     }
 
