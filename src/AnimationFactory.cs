@@ -970,6 +970,9 @@ public class AnimationFactory : MonoBehaviour
 			timeBetweenFrames = 0.18f;
 			break;
 		case "SwampHerderUseWeapon":
+			string_location = enemyPath + "Swamp Herder";
+			timeBetweenFrames = 0.18f;
+			break;
 		case "Lamp":
 			string_location = enemyPath + "Lamp";
 			timeBetweenFrames = 0.18f;
@@ -1202,7 +1205,7 @@ public class AnimationFactory : MonoBehaviour
 			timeBetweenFrames = 0.1f;
 			break;
 		case "nuclearWeaponBuff":
-			string_location = buffsPath + "multiShotBuff";
+			string_location = buffsPath + "nuclearWeaponBuff";
 			timeBetweenFrames = 0.1f;
 			break;
 		case "thermalArmorBuff":

@@ -230,7 +230,7 @@ public class BattleAction:MonoBehaviour
 
 			foreach(CharacterInBattle aoe in _aoeTargets)
 			{
-				if(aoe.gameObject != null)
+				if(aoe != null)
 				{
 					// Splash targets always take 0.705 of the damage, whatever _percentDamageDone
 					// is.
@@ -274,14 +274,14 @@ public class BattleAction:MonoBehaviour
 								{
 									foreach(EnemyInBattle enemy in _battleManager.enemies)
 									{
-										CopyWithNewItem (enemy, aoe,deathBlowItem);
+										CopyWithNewItem (aoe, enemy,deathBlowItem);
 									}
 								}
 								if(aoe.GetType() == typeof(EnemyInBattle))
 								{
 									foreach(PlayerInBattle player in _battleManager.players)
 									{
-										CopyWithNewItem (player, aoe,deathBlowItem);
+										CopyWithNewItem (aoe, player,deathBlowItem);
 									}
 								}
 							}
@@ -517,6 +517,8 @@ public class BattleAction:MonoBehaviour
 		
 		battleAction.SetData (_itemFired, newTarget, new List<CharacterInBattle> (), newSource,_percentDamageDone,new DamageTypes());
 		_globalDataGO.GetComponent<MusicSFXManager> ().PlaySound (battleAction._soundWhenFired);
+		// Already played here, so the copy's Update doesn't play it again.
+		battleAction._soundWhenFiredPlayed = true;
 		return battleAction;
 	}
 
@@ -529,6 +531,7 @@ public class BattleAction:MonoBehaviour
 		// Death blows always deal full damage with no splash or modifiers.
 		battleAction.SetData (newItem, newTarget, new List<CharacterInBattle> (), newSource,1.0f,new DamageTypes());
 		_globalDataGO.GetComponent<MusicSFXManager> ().PlaySound (battleAction._soundWhenFired);
+		battleAction._soundWhenFiredPlayed = true;
 	}
 
 	//Used for Swamp Lamp Debuff
@@ -543,6 +546,7 @@ public class BattleAction:MonoBehaviour
 		battleAction.SetData (lampItem, boss, new List<CharacterInBattle> (), lamp,0.0f,new DamageTypes());
 		battleAction._delayTime = 1.0f;
 		_globalDataGO.GetComponent<MusicSFXManager> ().PlaySound (battleAction._soundWhenFired);
+		battleAction._soundWhenFiredPlayed = true;
 		return battleAction;
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -49,8 +50,9 @@ public class BattleFireAnimationFactory : MonoBehaviour
 
                 if(values[0] == "name"){ battleFireAnimation.animationName = values[1]; }
                 if(values[0] == "slot"){ battleFireAnimation.slot = values[1]; }
-                // A malformed number throws here and stops loading the rest of the file.
-                if(values[0] == "timeToFire"){ battleFireAnimation.timeToFire = float.Parse(values[1]); }
+                // A malformed number throws here and stops loading the rest of the file. The file
+                // writes decimals with a point, whatever the machine's locale.
+                if(values[0] == "timeToFire"){ battleFireAnimation.timeToFire = float.Parse(values[1], CultureInfo.InvariantCulture); }
                 if(values[0] == "xOffset"){ battleFireAnimation.xPixelOffset = Int32.Parse(values[1]); }
                 if(values[0] == "yOffset"){ battleFireAnimation.yPixelOffset = Int32.Parse(values[1]); }
             }

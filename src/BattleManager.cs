@@ -290,17 +290,17 @@ public class BattleManager : MonoBehaviour
 
     private void LateUpdate()
     {
-        if (this.gameObjectToSelectNextFrame != null)
-        {
-            this.eventSystem.SetSelectedGameObject(null);
-        }
-
-        // Accept stores the selection as it stands at the end of the frame. Cancel in
-        // HandleNavigation pops it back; FindDefaultTarget and the start of each player turn empty
-        // the stack.
+        // Accept stores the selection as it stands at the end of the frame, before a pending
+        // selection clears it. Cancel in HandleNavigation pops it back; FindDefaultTarget and the
+        // start of each player turn empty the stack.
         if (InputKeys.Accept())
         {
             this.prevSelectedObject.Push(this.eventSystem.currentSelectedGameObject);
+        }
+
+        if (this.gameObjectToSelectNextFrame != null)
+        {
+            this.eventSystem.SetSelectedGameObject(null);
         }
     }
 
@@ -1139,7 +1139,7 @@ public class BattleManager : MonoBehaviour
                 if (_speedReference[c] >= 100)
                 {
                     _speedReference[c] = 0;
-                    turnsTaken[c] = 0;
+                    turnsTaken[c]++;
                     this._upcomingTurns.Add(c);
                     if (this._upcomingTurns.Count >= 6)
                     {

@@ -349,9 +349,9 @@ public static class BuffFactory
 
 		if(name == "Compound A")
 		{
-			buff._attributesModified.armor.ballistic -= 20;
+			buff._attributesModified.armor.chemical -= 20;
 			if(sourceCharacter != null && sourceCharacter._isMedbot){
-				buff._attributesModified.armor.ballistic -= 10;
+				buff._attributesModified.armor.chemical -= 10;
 			}
             buff._durationTurns = 2;
 			buff._buffIcon = "chemicalArmorDebuff";
@@ -362,7 +362,7 @@ public static class BuffFactory
 		{
 			buff._weaponPercentModified = -.3f;
 			if(sourceCharacter != null && sourceCharacter._isMedbot){
-				buff._weaponPercentModified = -.15f;
+				buff._weaponPercentModified -= .15f;
 			}
             buff._durationTurns = 1;
 			buff._buffIcon = "allWeaponDebuff";

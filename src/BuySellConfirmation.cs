@@ -21,6 +21,10 @@ public class BuySellConfirmation : MonoBehaviour
 	/// </summary>
 	public void LoadConfirmation()
 	{
+		var item = GetComponent<ItemReference>().item;
+		if(item == null)
+			return;
+		
 		// if we are buying, go back to the original button that was hit
 		if(isBuying)
 		{
@@ -32,23 +36,20 @@ public class BuySellConfirmation : MonoBehaviour
 			// default selection goes to the item below this button
 			var button = GetComponent<Button>();
 			// After selling, focus goes to the neighbour below this button, or the one above when
-			// there is none below.
+			// there is none below; with neither, nothing is kept and closing the window closes the
+			// submenus.
 			var selectOn = button.navigation.selectOnDown;
 			if(selectOn == null)
 			{
 				// else, select the one above it
 				selectOn = button.navigation.selectOnUp;
 			}
-			menuManager.prevSelectedObject = selectOn.gameObject;
+			menuManager.prevSelectedObject = selectOn == null ? null : selectOn.gameObject;
 		}
 		
 		
 		// we are in the confirmation window now
 		menuManager.isInConfirmationWindow = true;
-		
-		var item = GetComponent<ItemReference>().item;
-		if(item == null)
-			return;
 		
 		var confirmationWindow = GameObject.Find("MenuManager").GetComponent<MenuManager>().confirmationWindow;
 		confirmationWindow.SetActive(true);

@@ -52,10 +52,9 @@ public class CameraMovement : MonoBehaviour {
                 backgroundBottom = newBottom;
             }
         }
-        // The top-right screen corner in world units, used as the half extent of the view. This
-        // only holds while the camera sits at the origin during Awake; for example, orthographic
-        // size 5 at 16:9 gives (8.89, 5).
-        halfScreenWorldSize = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0.0f));
+        // The top-right screen corner in world units, less the camera's own position, is the half
+        // extent of the view; for example, orthographic size 5 at 16:9 gives (8.89, 5).
+        halfScreenWorldSize = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0.0f)) - transform.position;
     }
 
     /// <summary>

@@ -37,8 +37,8 @@ public class ChangeColorWhenSelected : MonoBehaviour {
         }
         else
         {
-			// Unselected text is always set to white.
-			text.color = Color.white;
+			// Unselected text gets back the colour it had at Start.
+			text.color = normalColor;
         }
 	}
 }

@@ -226,13 +226,13 @@ public class CharacterInBattle : MonoBehaviour {
 			return;
 		}
 
-		// Aegis absorbs the whole hit and is used up. damageDone stays 0, so "No Damage!" is
-		// shown.
+		// Aegis absorbs the whole hit and is used up, its modifiers reverted. damageDone stays 0,
+		// so "No Damage!" is shown.
 		Buff aegis = this._currentBuffs.Find(x => x._name == "Aegis");
 		if (aegis != null) {
 			foreach (Buff buff in this._currentBuffs) {
 				if (buff._name == "Aegis") {
-					Destroy(buff._buffIconObject);
+					RemoveBuff(buff);
 				}
 			}
 			this._currentBuffs.RemoveAll(x => x._name == "Aegis");
@@ -415,8 +415,12 @@ public class CharacterInBattle : MonoBehaviour {
 		BuffIconFactory buffIconFactory = GameObject.Find("GlobalData").GetComponent<BuffIconFactory>();
 		buffIcon.GetComponent<SpriteRenderer>().sprite = buffIconFactory.GetData(b._buffIcon);
 
-		// Kept so RemoveBuff, Die and FinishMove can destroy the icon.
+		// Kept so RemoveBuff, Die and FinishMove can destroy the icon. A buff that isn't tracked
+		// has no turn to end it, so its icon goes at once.
 		b._buffIconObject = buffIcon;
+		if (b._durationTurns <= 0) {
+			Destroy(buffIcon);
+		}
 		return this._curAttributes.curHitPoints - healthGainedOrLost;
 	}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Parses every cutscene from dataFile in Awake, so they are ready before any Start asks for them.
@@ -57,14 +58,14 @@ public class CutsceneFactory : MonoBehaviour {
 				}
 				if (keyAndValues[0] == "cameraPosition") {
 					string[] pieces = keyAndValues[1].Split(' ');
-					cutscene.cameraPosition.x = float.Parse(pieces[0]);
-					cutscene.cameraPosition.y = float.Parse(pieces[1]);
+					cutscene.cameraPosition.x = float.Parse(pieces[0], CultureInfo.InvariantCulture);
+					cutscene.cameraPosition.y = float.Parse(pieces[1], CultureInfo.InvariantCulture);
 					// The file supplies only x and y; z is always -10.
 					cutscene.cameraPosition.z = -10;
 				}
 				if (keyAndValues[0] == "cameraSize") {
 					string[] pieces = keyAndValues[1].Split(' ');
-					cutscene.cameraSize = float.Parse(pieces[0]);
+					cutscene.cameraSize = float.Parse(pieces[0], CultureInfo.InvariantCulture);
 				}
 				
 				// PARENT CUTSCENE PART
@@ -75,13 +76,13 @@ public class CutsceneFactory : MonoBehaviour {
 					currentCutscenePart = new CutscenePart();
 				}
 				if (keyAndValues[0] == "secondsLong") {
-					currentCutscenePart.secondsLength = float.Parse(keyAndValues[1]);	
+					currentCutscenePart.secondsLength = float.Parse(keyAndValues[1], CultureInfo.InvariantCulture);	
 				}
 				if (keyAndValues[0] == "screenShakeIntensity") {
-					currentCutscenePart.screenShakeIntensity = float.Parse(keyAndValues[1]);	
+					currentCutscenePart.screenShakeIntensity = float.Parse(keyAndValues[1], CultureInfo.InvariantCulture);	
 				}
 				if (keyAndValues[0] == "fadeToBlackTime") {
-					currentCutscenePart.fadeToBlackTime = float.Parse(keyAndValues[1]);	
+					currentCutscenePart.fadeToBlackTime = float.Parse(keyAndValues[1], CultureInfo.InvariantCulture);	
 				}
 
 				// CHILD SPAWN DATA
@@ -180,10 +181,10 @@ public class CutsceneFactory : MonoBehaviour {
 							cutsceneMovementData.cutsceneObjectId = int.Parse(p[1]);	
 						}
 						if (p[0] == "angle") {
-							cutsceneMovementData.angleDirection = int.Parse(p[1]);
+							cutsceneMovementData.angleDirection = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 						if (p[0] == "speed") {
-							cutsceneMovementData.speed = float.Parse(p[1]);
+							cutsceneMovementData.speed = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 						if (p[0] == "turnToId") {
 							cutsceneMovementData.turnToId = int.Parse(p[1]);
@@ -219,16 +220,16 @@ public class CutsceneFactory : MonoBehaviour {
 							cutsceneTextData.text = keyAndValues[1].Remove(0, keyAndValues[1].IndexOf("text=") + 5);
 						}
 						if (p[0] == "angle") {
-							cutsceneTextData.angleDirection = float.Parse(p[1]);
+							cutsceneTextData.angleDirection = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 						if (p[0] == "speed") {
-							cutsceneTextData.speed = float.Parse(p[1]);
+							cutsceneTextData.speed = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 						if (p[0] == "offsetX") {
-							cutsceneTextData.offset.x = float.Parse(p[1]);
+							cutsceneTextData.offset.x = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 						if (p[0] == "offsetY") {
-							cutsceneTextData.offset.y = float.Parse(p[1]);
+							cutsceneTextData.offset.y = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 					}
 
@@ -246,7 +247,7 @@ public class CutsceneFactory : MonoBehaviour {
 							cutsceneTextData.text = keyAndValues[1].Remove(0, keyAndValues[1].IndexOf("text=") + 5);
 						}
 						if (p[0] == "time") {
-							cutsceneTextData.timeBeforeClosable = float.Parse(p[1]);
+							cutsceneTextData.timeBeforeClosable = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 					}
 					
@@ -304,10 +305,10 @@ public class CutsceneFactory : MonoBehaviour {
 							cutsceneSetPositionData.cutsceneObjectId = int.Parse(p[1]);	
 						}
 						if (p[0] == "positionX") {
-							cutsceneSetPositionData.position.x = float.Parse(p[1]);
+							cutsceneSetPositionData.position.x = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 						if (p[0] == "positionY") {
-							cutsceneSetPositionData.position.y = float.Parse(p[1]);
+							cutsceneSetPositionData.position.y = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 					}
 					

@@ -35,6 +35,8 @@ public class CutsceneMovement : MonoBehaviour {
 		// moveToId is resolved only in this branch. If no move target is found, movement falls
 		// back to the angle path with a radian value of 0, which is straight along +x.
 		if (data.turnToId > 0) {
+			// Kept so Update can find a turn target that appears later.
+			turnToId = data.turnToId;
 			CutsceneObjectId [] cutsceneObjects = GameObject.Find ("Cutscene").GetComponentsInChildren<CutsceneObjectId>();
 			foreach (CutsceneObjectId coId in cutsceneObjects) {
 				if (coId.cutsceneObjectId == data.turnToId) {

@@ -69,6 +69,7 @@ public class EnemyInBattle : CharacterInBattle
             _firingAnimation += animationSlot;
         }
         _animationFired = false;
+        _particlesDelay = particlesDelay;
 
         if (particlesDelay == 0)
         {
@@ -637,7 +638,7 @@ public class EnemyInBattle : CharacterInBattle
             {
                 foreach (EnemyInBattle enemy in enemies)
                 {
-                    foreach (Buff buff in _currentBuffs)
+                    foreach (Buff buff in enemy._currentBuffs)
                     {
                         if (!string.IsNullOrEmpty(buff._buffIcon) && buff._buffIcon.Contains("Debuff"))
                         {

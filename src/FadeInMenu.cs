@@ -33,7 +33,7 @@ public class FadeInMenu : MonoBehaviour
 		}
 
 		currentTime += Time.deltaTime;
-		canvasGroup.alpha = baseAlpha + ((currentTime/timeToFadeIn) / (1f-baseAlpha)); //alpha from 0.0 to 1.0 in timeToFade second.
+		canvasGroup.alpha = baseAlpha + ((currentTime/timeToFadeIn) * (1f-baseAlpha)); //alpha from 0.0 to 1.0 in timeToFade second.
 		// Only this component is destroyed, so the panel stays at its final alpha.
 		if(canvasGroup.alpha >= 1f)
 			Destroy(this);

@@ -12,6 +12,11 @@ public class GetScreenshot : MonoBehaviour {
 	/// </summary>
 	void OnPostRender() {
 		if(getMapScreenshot) {
+			// The previous capture and its sprite are released before a new one replaces them.
+			if(mapScreenshot != null) {
+				Destroy(GameObject.Find("Globals").GetComponent<Globals>().mapScreenshot);
+				Destroy(mapScreenshot);
+			}
 			mapScreenshot = new Texture2D(Screen.width, Screen.height);
 			mapScreenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 			// Apply uploads the pixels that ReadPixels copied from the frame.

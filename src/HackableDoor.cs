@@ -19,6 +19,7 @@ public class HackableDoor : MonoBehaviour {
 
 	private Globals globals;
 	private bool isOpening;
+	private float timeLeftToOpen;
 	private float speedToTurn;
 	[HideInInspector]
 	public bool isCutscene;
@@ -71,10 +72,10 @@ public class HackableDoor : MonoBehaviour {
 	{
 		if(isOpening)
 		{
-			// timeToOpen itself is counted down here.
-			timeToOpen -= Time.deltaTime;
+			// A copy of timeToOpen is counted down, so every opening takes the full time.
+			timeLeftToOpen -= Time.deltaTime;
 			transform.Rotate(0, 0, speedToTurn * Time.deltaTime);
-			if(timeToOpen <= 0)
+			if(timeLeftToOpen <= 0)
 			{
 				isOpening = false;
 			}
@@ -103,6 +104,7 @@ public class HackableDoor : MonoBehaviour {
 		if(!silent)
 		{
 			isOpening = true;
+			timeLeftToOpen = timeToOpen;
 			// Degrees per second. Turning from 0 to 90 in 0.5 s gives 180°/s. eulerAngles.z is
 			// 0–360, so going from 350 to 10 turns -340°.
 			speedToTurn = (angleWhenOpened - transform.eulerAngles.z)/timeToOpen;

@@ -333,10 +333,10 @@ public class HackingManager : MonoBehaviour
         }
 
         // Do full check
-        CheckForFinishedPaths();
-        // Order matters. The first pass marks the attacks reached under the current locks. The
-        // shield pass skips shields whose attack is connected. The second pass then traces through
-        // the freed tiles.
+        CheckForFinishedPaths(false);
+        // Order matters. The first pass marks the attacks reached under the locks of the last
+        // check, so it may not win. The shield pass skips shields whose attack is connected. The
+        // second pass then traces through the freed tiles.
         CheckShieldedConnections();
         CheckForFinishedPaths();
 
@@ -390,9 +390,9 @@ public class HackingManager : MonoBehaviour
 
     /// <summary>
     /// Path data is rebuilt from scratch. Each start searches with its own visited list, so
-    /// different colours can share tiles.
+    /// different colours can share tiles. Only a pass under current locks may give victory.
     /// </summary>
-    private void CheckForFinishedPaths()
+    private void CheckForFinishedPaths(bool mayWin = true)
     {
         // Empty list
         foreach (HackingTile tile in tiles)
@@ -414,7 +414,7 @@ public class HackingManager : MonoBehaviour
         }
 
         // Give victory if all are completed
-        if (numFinished == starts.Count && !IsFinished)
+        if (numFinished == starts.Count && !IsFinished && mayWin)
         {
             GameObject victoryObject = GameObject.Find("Win");
             victoryObject.GetComponent<UnityEngine.UI.Text>().enabled = true;

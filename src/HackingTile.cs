@@ -4,8 +4,8 @@ using UnityEngine.Assertions;
 
 /// <summary>
 /// Rotatable pipe tile. The left mouse button turns it clockwise and the right button
-/// counter-clockwise. The controller's Accept and Cancel do the same when the tile is selected
-/// and not locked by a shield.
+/// counter-clockwise. The controller's Accept and Cancel do the same when the tile is selected,
+/// not locked by a shield and the level is not yet won or lost.
 /// </summary>
 public class HackingTile : HackingTileBase
 {
@@ -47,7 +47,7 @@ public class HackingTile : HackingTileBase
 
     void Update()
     {
-        if (manager.tileSelected == this && !manager.isInMenu && !isEnemyControlled)
+        if (manager.tileSelected == this && !manager.isInMenu && !isEnemyControlled && !manager.IsFinished)
         {
             if (InputKeys.Accept())
             {

@@ -169,14 +169,14 @@ public class LoadEquippableItemsInMenu : MonoBehaviour
 		// resize the panel
 		var newSizeHeight = itemCopy.transform.parent.GetComponent<RectTransform>();
 		var resizedPanel = newSizeHeight.sizeDelta;
-		// The panel is 40 units tall per item and is moved down by half that. For example, 3 items
-		// give a height of 120 at y = -60.
-		resizedPanel.y = 40*items.Count;
+		// The panel is 40 units tall per row, the unequip row included, and is moved down by half
+		// that. For example, 3 rows give a height of 120 at y = -60.
+		resizedPanel.y = 40*itemCount;
 		newSizeHeight.sizeDelta = resizedPanel;
 
 		// move the panel down
 		var targetPosition = newSizeHeight.localPosition;
-		targetPosition.y = -20*items.Count;
+		targetPosition.y = -20*itemCount;
 		newSizeHeight.localPosition = targetPosition;
 
 		// resets the scrollbar

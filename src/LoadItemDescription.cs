@@ -167,7 +167,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 				ballistic.text = "+" + totalDamage.ballistic.ToString();
 			}
 			Text thermal = weaponDescription.transform.FindChild ("Thermal Damage").GetComponent<Text> ();
-			thermal.color = Color.black;
+			thermal.color = comparisonSame;
 			thermal.text = "0";
 			if (totalDamage.thermal < 0)
 			{
@@ -180,7 +180,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 				thermal.text = "+" + totalDamage.thermal.ToString();
 			}
 			Text chemical = weaponDescription.transform.FindChild ("Chemical Damage").GetComponent<Text> ();
-			chemical.color = Color.black;
+			chemical.color = comparisonSame;
 			chemical.text = "0";
 			if (totalDamage.chemical < 0)
 			{
@@ -193,7 +193,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 				chemical.text = "+" + totalDamage.chemical.ToString();
 			}
 			Text nuclear = weaponDescription.transform.FindChild ("Nuclear Damage").GetComponent<Text> ();
-			nuclear.color = Color.black;
+			nuclear.color = comparisonSame;
 			nuclear.text = "0";
 			if (totalDamage.nuclear < 0)
 			{
@@ -206,7 +206,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 				nuclear.text = "+" + totalDamage.nuclear.ToString();
 			}
 			Text ammoAmount = weaponDescription.transform.FindChild ("Ammo Amount").GetComponent<Text> ();
-			ammoAmount.color = Color.black;
+			ammoAmount.color = comparisonSame;
 			ammoAmount.text = "0";
 			// Ammo follows the same rule on the remaining count, e.g. 3 left against 8 left gives
 			// "+5".
@@ -239,7 +239,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 
 			DamageTypes totalDamage = armorItemToCompare._armorValues - armorItem._armorValues;
 			Text ballistic = armorDescription.transform.FindChild ("Ballistic Armor").GetComponent<Text> ();
-			ballistic.color = Color.black;
+			ballistic.color = comparisonSame;
 			ballistic.text = "0";
 			if (totalDamage.ballistic < 0)
 			{
@@ -252,7 +252,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 				ballistic.text = "+" + totalDamage.ballistic.ToString();
 			}
 			Text thermal = armorDescription.transform.FindChild ("Thermal Armor").GetComponent<Text> ();
-			thermal.color = Color.black;
+			thermal.color = comparisonSame;
 			thermal.text = "0";
 			if (totalDamage.thermal < 0)
 			{
@@ -265,7 +265,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 				thermal.text = "+" + totalDamage.thermal.ToString();
 			}
 			Text chemical = armorDescription.transform.FindChild ("Chemical Armor").GetComponent<Text> ();
-			chemical.color = Color.black;
+			chemical.color = comparisonSame;
 			chemical.text = "0";
 			if (totalDamage.chemical < 0)
 			{
@@ -278,7 +278,7 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 				chemical.text = "+" + totalDamage.chemical.ToString();
 			}
 			Text nuclear = armorDescription.transform.FindChild ("Nuclear Armor").GetComponent<Text> ();
-			nuclear.color = Color.black;
+			nuclear.color = comparisonSame;
 			nuclear.text = "0";
 			if (totalDamage.nuclear < 0)
 			{

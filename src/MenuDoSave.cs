@@ -50,7 +50,7 @@ public class MenuDoSave : MonoBehaviour
 			}
 
 			maxFileNum++;
-			if (files.Count > 1)
+			if (files.Count > 0)
 				filename = "saves\\savefile"+maxFileNum+".txt";
 		}
 

@@ -53,7 +53,8 @@ public class MenuGetSaveFiles : MonoBehaviour
 			offset = 1;
 		}
 
-		var sortedSaveFiles = new SortedDictionary<System.DateTime, string>();
+		// A list, not a dictionary, so saves written at the same moment each keep their row.
+		var sortedSaveFiles = new List<KeyValuePair<System.DateTime, string>>();
 		foreach (string file in saveFiles)
 		{
 			// Any path containing settings is not a save and gets no row.
@@ -63,7 +64,7 @@ public class MenuGetSaveFiles : MonoBehaviour
 			}
 			FileInfo fi = new FileInfo(file);
 			System.DateTime lastWriteTime = fi.LastWriteTime;
-			sortedSaveFiles.Add(lastWriteTime, file);
+			sortedSaveFiles.Add(new KeyValuePair<System.DateTime, string>(lastWriteTime, file));
 		}
 		// Newest last-write time first.
 		var sortedByKey = from item in sortedSaveFiles orderby item.Key descending select item;

@@ -227,7 +227,7 @@ public class MenuLoadShopItemsList : MonoBehaviour
 		shopItemCopy.SetActive(false);
 
 		//Change shop display title
-		string shopTitle = "Buy";
+		string shopTitle = manager.isBuying ? "Buy" : "Sell";
 		// The button to highlight is found by the name "Shop <slot> Button". This matches the five
 		// buttons reset above, and a slot without such a button fails.
 		GameObject.Find("Shop Title").GetComponent<Text>().text = shopTitle;

@@ -20,6 +20,7 @@ public class MovingText : MonoBehaviour {
 
     void Update()
     {
+        transform.Translate(Vector3.up * speed * Time.deltaTime);
         timeToLive -= Time.deltaTime;
         if (timeToLive < 0)
         {
@@ -29,9 +30,7 @@ public class MovingText : MonoBehaviour {
 
     void OnGUI()
     {
-        // OnGUI runs once per GUI event, so this can move the text more than once per frame.
-        transform.Translate(Vector3.up * speed * Time.deltaTime);
-
+        // OnGUI runs once per GUI event, so the text moves in Update, once a frame.
         var pt = this._camera.WorldToScreenPoint(transform.position);
 
         // GUI coordinates start at the top, screen points at the bottom, hence the y flip.

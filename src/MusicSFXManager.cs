@@ -228,6 +228,21 @@ public class MusicSFXManager : MonoBehaviour
 			}
 			else
 			{
+				// A song without a fade ends a crossfade still running: the incoming source stops
+				// and the song plays on the current one, whose gain a later fade starts from.
+				if (_isCrossfade)
+				{
+					_isCrossfade = false;
+					(audioSource == audioSourceMusic1 ? audioSourceMusic2 : audioSourceMusic1).Stop();
+				}
+				if (_isAudio1Music)
+				{
+					_audio1MusicVolume = songVolume;
+				}
+				else
+				{
+					_audio2MusicVolume = songVolume;
+				}
 				audioSource.Stop();
 				audioSource.volume = _musicStartingVolume * _musicVolume * songVolume;
 			}

@@ -247,7 +247,8 @@ public class PlayerMovement : MonoBehaviour {
             framesUntilOkToMove--;
         }
 
-        if (IsMoving()) {
+        // After UndoMove the player waits out framesUntilOkToMove before moving on.
+        if (IsMoving() && framesUntilOkToMove == 0) {
             transform.Translate(0, speed * Time.fixedDeltaTime, 0);
         }
 

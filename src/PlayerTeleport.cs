@@ -14,7 +14,7 @@ public class PlayerTeleport : MonoBehaviour {
 
     bool isTeleporting;
     /// <summary>
-    /// Not reset after a teleport, so a later entry moves the player on the next frame.
+    /// Set again on each entry, so every teleport waits out the fade.
     /// </summary>
     float timeToTeleport = 0.25f;
 	
@@ -46,6 +46,7 @@ public class PlayerTeleport : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D collision) {
         if (collision.gameObject == player) {
             isTeleporting = true;
+            timeToTeleport = 0.25f;
 
             GameObject fade = Instantiate(teleportFadePrefab);
 
@@ -54,7 +55,7 @@ public class PlayerTeleport : MonoBehaviour {
                 mapGUI = GameObject.Find("DrivingUI");
             }
 
-            fade.transform.SetParent(mapGUI.transform);
+            fade.transform.SetParent(mapGUI.transform, false);
 
             RectTransform rt = fade.GetComponent<RectTransform>();
             // Zero offsets make the fade's edges sit exactly on its anchors.

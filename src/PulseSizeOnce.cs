@@ -11,14 +11,22 @@ public class PulseSizeOnce : MonoBehaviour
 	private float pulseTime;
 	private bool isIncreasing = true;
 	private bool isDecreasing = false;
+	private Vector3 originalScale;
 
 	private void Start()
 	{
 		pulseTime = 0;
+		originalScale = transform.localScale;
 	}
 
 	public void ReturnToOriginalSize()
 	{
+		// A pulse still growing stops and shrinks back over the time it has grown so far.
+		if (isIncreasing)
+		{
+			isIncreasing = false;
+			pulseTime = timeToPulse - pulseTime;
+		}
 		isDecreasing = true;
 	}
 	
@@ -45,7 +53,9 @@ public class PulseSizeOnce : MonoBehaviour
 		{
 			if (isDecreasing)
 			{
-				// This removes only this component, so the object keeps its restored scale.
+				// This removes only this component, so the object keeps its restored scale, set
+				// exactly so that rounding in the steps leaves nothing over.
+				transform.localScale = originalScale;
 				Destroy (this);
 			}
 

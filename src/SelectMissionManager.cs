@@ -149,12 +149,13 @@ public class SelectMissionManager : MonoBehaviour {
 		// button's onClick.
 		if (InputKeys.Cancel()
 			|| Input.GetMouseButtonDown(1)) {
-			musicSfxManager.PlaySound(cancelSound);
 			missionList.SetActive(true);
+			// BackToMissionSelect plays the cancel sound itself.
 			if (missionSelected.activeSelf) {
 				BackToMissionSelect();
 			}
 			else {
+				musicSfxManager.PlaySound(cancelSound);
 				GameObject.Find("Exit Mission Select").GetComponent<Button>().onClick.Invoke();
 			}
 		}

@@ -33,6 +33,8 @@ public class ShowHelp : MonoBehaviour {
         // "~" in the inspector text stands for a line break.
         textToSay = textToSay.Replace("~", "\n");
         if (textToSay.Trim() == string.Empty) {
+            // Nothing to show, so Update has nothing to do.
+            enabled = false;
             return;
         }
 
@@ -54,8 +56,10 @@ public class ShowHelp : MonoBehaviour {
         }
 
         if (globals.cutscenesPlayed.Contains(cutsceneNameEndDisplay)) {
-            // Destroy takes effect at the end of the frame, so the rest of Update still runs.
+            // Destroy takes effect at the end of the frame, so the rest of Update still runs. The
+            // text lives under MapGUI, so it goes too.
             Destroy(gameObject);
+            Destroy(mapText);
         }
 
         if (player == null) {

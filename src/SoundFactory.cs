@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using System;
+using System.Globalization;
 
 public class SoundFactory : MonoBehaviour {
 	public List<AudioClip> data;
@@ -42,17 +43,17 @@ public class SoundFactory : MonoBehaviour {
 	private void Awake() {
 		string[] soundTimes = soundWindupTimesFile.text.Split('\n');
 		foreach (string s in soundTimes) {
-			if(string.IsNullOrEmpty(s)) { continue; }
+			if(string.IsNullOrEmpty(s.Trim())) { continue; }
 			string[] timing = s.Split('=');
-			windupTime.Add(timing[0], float.Parse(timing[1]));
+			windupTime.Add(timing[0], float.Parse(timing[1], CultureInfo.InvariantCulture));
 		}
 
 		string[] footstepTimes = footstepTimesFile.text.Split('\n');
 		foreach (string s in footstepTimes) {
-			if(string.IsNullOrEmpty(s)) { continue; }
+			if(string.IsNullOrEmpty(s.Trim())) { continue; }
 			string[] timing = s.Split('=');
 			// The key must match a PlayerClass member name exactly, including case.
-			timeBetweenFootsteps.Add((PlayerClass)Enum.Parse(typeof(PlayerClass), timing[0]), float.Parse(timing[1]));
+			timeBetweenFootsteps.Add((PlayerClass)Enum.Parse(typeof(PlayerClass), timing[0]), float.Parse(timing[1], CultureInfo.InvariantCulture));
 		}
 	}
 }

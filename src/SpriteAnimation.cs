@@ -177,9 +177,9 @@ public class SpriteAnimation : MonoBehaviour
                 {
                     if (!isLooping)
                     {
-                        // A non-looping set pauses and steps back to its last valid frame.
+                        // A non-looping set pauses on its last valid frame.
                         PauseAnimation(false);
-                        currentSpriteIndex--;
+                        currentSpriteIndex = sprites.Length - 1;
                     }
                     else
                     {
@@ -211,13 +211,16 @@ public class SpriteAnimation : MonoBehaviour
                 if (currentSpriteIndex >= oneShotSprites.Length)
                 {
                     // After a one-shot, the looping set resumes from index 0 at the next frame
-                    // change. With no looping set, the SpriteRenderer is cleared and the animation
-                    // pauses.
+                    // change. With no looping set, the SpriteRenderer, if any, is cleared and the
+                    // animation pauses.
                     oneShotSprites = null;
-                    currentSpriteIndex = 0;
+                    currentSpriteIndex = -1;
                     if (sprites == null || sprites.Length == 0)
                     {
-                        spriteRenderer.sprite = null;
+                        if (spriteRenderer != null)
+                        {
+                            spriteRenderer.sprite = null;
+                        }
                         isPaused = true;
                     }
                 }

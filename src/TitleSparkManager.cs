@@ -696,12 +696,12 @@ public class TitleSparkManager : MonoBehaviour
 		_srcAspect = srcWidth / srcHeight;
 		_screenAspect = (float)Screen.width / (float)Screen.height;
 
-		// Only screens wider than 16:9, such as 2560x1080 (about 2.37), return here. Returning
-		// also skips PopulatePoints, so _points stays empty, the offsets stay 0 and SpawnSpark
-		// never creates a spark. An exact 16:9 screen carries on.
+		// Only screens wider than 16:9, such as 2560x1080 (about 2.37), return here, with the
+		// points built and the offsets left at 0. An exact 16:9 screen carries on.
 		if (_screenAspect - _srcAspect > 0.001f)
 		{
 			//It's fine, don't do any scaling
+			PopulatePoints ();
 			return;
 		}
 

@@ -147,6 +147,9 @@ public class BattleTests : IDisposable
         Assert.Equal(80, Manager.players[0]._curAttributes.curHitPoints);
         Assert.Equal("80/120", TextOf("Player Panel 1/HP/Text"));
         Assert.Equal(9, kailyn._utility1._ammoRemaining);
+        // An instant heal leaves no buff icon behind: each icon is a buff's that lasts.
+        Assert.Equal(Manager.players.Concat<CharacterInBattle>(Manager.enemies).Sum(c => c._currentBuffs.Count),
+            UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Count(r => r.name == "Buff Icon(Clone)"));
         Assert.Empty(Engine.errors);
     }
 
@@ -295,6 +298,71 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ASplashTargetThatFallsFiresItsDeathBlowAtEveryPlayer()
+    {
+        Start(false);
+        Party(PlayerClass.Ranger, PlayerClass.Mech)[0]._weapon1 = (Weapon)NewItem("Rocket Launcher");
+        StartNamedBattle("Tyse house");
+        EnemyInBattle right = Manager.enemies[1];
+        Buff deathBlow = BuffFactory.GetBuff("DeathBlow");
+        deathBlow._name = "DeathBlow All Laser";
+        right.GetHitByBuff(deathBlow);
+        right._curAttributes.curHitPoints = 1;
+
+        Fire(0, "Enemy Button 2", 1);
+        List<BattleAction> shots = new List<BattleAction>();
+        for (int i = 0; i < 300; i++)
+        {
+            shots.AddRange(UnityEngine.Object.FindObjectsOfType<BattleAction>().Where(a => !shots.Contains(a)));
+            Engine.Frame();
+        }
+        // The fallen enemy fires once at each player, and nothing fires at it.
+        Assert.Equal(Manager.players.Select(p => p.gameObject), shots.Where(a => ReferenceEquals(a._sourceCharacter, right)).Select(a => a._projectileTarget));
+        Assert.DoesNotContain(shots, a => ReferenceEquals(a._projectileTarget, right.gameObject));
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void AnEnemysAttackAnimationWaitsOutItsChargingParticlesAndEachNameHasItsFolder()
+    {
+        Start(false, "Zaine");
+        StartNamedBattle("Snake");
+        EnemyInBattle snake = Enemy("Snake", 4);
+        Engine.Frame();
+        SpriteRenderer sprite = snake.GetComponent<SpriteRenderer>();
+        Assert.Equal("graphics/enemies/Oversized Snake battle stance animation", sprite.sprite.name);
+        snake.DoAnimation(true, 0.5f, 0);
+        int frames = 0;
+        for (; frames < 100 && sprite.sprite.name != "graphics/enemies/Oversized Snake attack animation"; frames++) Engine.Frame();
+        Assert.InRange(frames, 24, 27);
+
+        AnimationFactory animations = GameObject.Find("GlobalData").GetComponent<AnimationFactory>();
+        animations.GetSpriteData("nuclearWeaponBuff", out Sprite[] sprites, out _);
+        Assert.Equal("graphics/buffs/nuclearWeaponBuff", sprites[0].name);
+        animations.GetSpriteData("SwampHerderUseWeapon", out sprites, out _);
+        Assert.Equal("graphics/enemies/Swamp Herder", sprites[0].name);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void BattleMusicCutsInMidFadeAndAFadeStartsFromTheSongPlaying()
+    {
+        Boot.Start();
+        MusicSFXManager music = GameObject.Find("GlobalData").GetComponent<MusicSFXManager>();
+        foreach (string song in new[] { "Town", "Swamp", "Battle Music" }) music.songs.Add(Make.Clip(song));
+        AudioSource[] sources = GameObject.Find("Globals").GetComponents<AudioSource>().Take(2).ToArray();
+        music.PlayMusic("Town");
+        music.PlayMusic("Swamp");
+        Engine.Frames(10);
+        Assert.Equal(0.9f, sources[0].volume, 3);
+
+        music.PlayMusic("Battle Music");
+        Engine.Frames(150);
+        Assert.Equal(new[] { "Battle Music" }, sources.Where(s => s.isPlaying).Select(s => s.clip.name));
+        Assert.Equal(1f, sources.Single(s => s.isPlaying).volume);
+    }
+
+    [Fact]
     public void MapEnemiesSeeFartherOnHarderDifficultiesAndStoryWinsAtOnce()
     {
         Start(true, "Zaine");
@@ -392,6 +460,11 @@ public class BattleTests : IDisposable
         Assert.Equal("Zaine", Manager.playerTakingTurn._name);
         Assert.Equal(order, new[] { 1, 2, 3, 4, 5 }.Select(i => TextOf("Turn " + i + "/Name")));
         Assert.Equal(Manager.enemies[0]._readyToMoveCounter / 100, GameObject.Find("Enemy Speed 1").GetComponent<Slider>().value);
+
+        // A turn taken before its panel has finished pulsing shrinks the panel back to its size.
+        Fire(0, "Enemy Button 1", 1);
+        Engine.Frames(20);
+        Assert.Equal(1f, GameObject.Find("Player Panel 1").transform.localScale.x, 3);
         Assert.Empty(Engine.errors);
     }
 

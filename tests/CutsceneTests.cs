@@ -45,7 +45,7 @@ public class CutsceneTests
     {
         Boot.Start();
         AddCutscenes("id: The Plan\nmap: 3-clearing\npart:\nsecondsLong: 0.4\nspawn: id=7, spawnId=1, name=Guard, animation=Quade\n"
-            + "move: id=7, angle=0, speed=5\npart:\ntext: attachToId=7, text=The Plan\n");
+            + "move: id=7, angle=0.5, speed=5\npart:\ntext: attachToId=7, text=The Plan\n");
         MapWithTrigger("3-clearing", "The Plan");
         MapScene.Register("3-camp");
         Application.LoadLevel("3-clearing");
@@ -76,6 +76,37 @@ public class CutsceneTests
         Assert.Equal("The Plan", Globals().cutscenesPlayed[0]);
         Assert.Contains("3-camp", Engine.loadedScenes);
         Assert.Equal("Pillar Attacks", Shown("Cutscene Text(Clone)", "Text"));
+        Assert.Empty(Engine.errors);
+        File.Delete("saves/Autosave.txt");
+    }
+
+    [Fact]
+    public void ATurnTargetThatAppearsLaterIsFacedAndTheCameraKeepsToTheBackground()
+    {
+        Boot.Start();
+        AddCutscenes("id: Lookout\nmap: lookout map\ncameraPosition: 10 9\npart:\nsecondsLong: 5\n"
+            + "spawn: id=7, spawnId=1, name=Guard\nmove: id=7, turnToId=8, speed=0\n");
+        MapScene.Register("lookout map", map =>
+        {
+            // The scene's player is off, and its camera stands away from the origin.
+            map.transform.Find("Player").gameObject.SetActive(false);
+            map.transform.Find("Main Camera").position = new Vector3(5, 3, -10);
+            Make.Object("Spawn", map, typeof(CutsceneSpawn)).GetComponent<CutsceneSpawn>().spawnId = 1;
+            GameObject lookout = Make.Object("Lookout", map, typeof(CutsceneObjectId));
+            lookout.GetComponent<CutsceneObjectId>().cutsceneObjectId = 8;
+            lookout.transform.position = new Vector3(3, 0, 0);
+            lookout.SetActive(false);
+        });
+        Object.Instantiate(Boot.cutsceneManagerPrefab).GetComponent<CutsceneManager>().Init("Lookout", false);
+        Engine.Frames(3);
+        // A 40 by 30 background leaves the view's centre room up to (11.1, 10).
+        Assert.Equal(new Vector3(10, 9, -10), GameObject.Find("Main Camera").transform.position);
+
+        Transform guard = GameObject.Find("Guard").transform;
+        Assert.Equal(0, guard.eulerAngles.z);
+        GameObject.Find("Cutscene").transform.Find("Lookout").gameObject.SetActive(true);
+        Engine.Frame();
+        Assert.Equal(270, guard.eulerAngles.z, 3);
         Assert.Empty(Engine.errors);
         File.Delete("saves/Autosave.txt");
     }

@@ -56,6 +56,9 @@ public class HackingTests
         Program.Press(KeyCode.Return);
         Assert.True(Shown("Win").enabled);
         Assert.False(door.isOpen);
+        // Keys no longer turn pipes once the level is won.
+        Program.Press(KeyCode.Return);
+        Assert.Equal(HackingDirection.Right, Tile("Tile 2,0").rotation);
 
         Engine.Frames(150);
         Assert.Null(GameObject.Find("Hacking"));
@@ -160,8 +163,9 @@ public class HackingTests
     {
         Boot.Start();
         // The start opens on every side: right through two pipes joined to the shield above them,
-        // up through a flat pipe that keeps it from the attack.
-        HackScene.Register("hack shield", "Av __ __ __ / I> __ Hv __ / S^X I< T^ E<");
+        // the first turned away from the start, up through a flat pipe that keeps it from the
+        // attack.
+        HackScene.Register("hack shield", "Av __ __ __ / I> __ Hv __ / S^X T> T^ E<");
         Application.LoadLevel("hack shield");
         Engine.Frames(2);
         HackingTile lift = Tile("Tile 0,1"), locked = Tile("Tile 1,0");
@@ -171,19 +175,33 @@ public class HackingTests
         Assert.Equal(HackScene.shieldColor, locked.GetComponent<SpriteRenderer>().color);
 
         Click(locked, 0);
-        Assert.Equal(HackingDirection.Left, locked.rotation);
+        Assert.Equal(HackingDirection.Right, locked.rotation);
         Click(lift, 1);
         Assert.Equal(HackingDirection.Up, lift.rotation);
         Assert.Equal("broken shield", shield.sprite.name);
         Assert.False(locked.isEnemyControlled);
-        Assert.True(Shown("Win").enabled);
 
         // Turned away from the attack, the pipe leaves the shield whole and locking again.
         Program.Press(KeyCode.Return);
         Assert.Equal(HackingDirection.Right, lift.rotation);
         Assert.Equal("shield", shield.sprite.name);
         Assert.True(locked.isEnemyControlled);
-        Assert.Equal(new[] { "HackingTileMoved", "ShieldDisable", "Victory", "HackingTileMoved", "ShieldEnable" }, Engine.soundsPlayed);
+
+        // Back to the attack, then the freed pipe turned to the start wins.
+        Click(lift, 1);
+        Click(locked, 0);
+        Assert.Equal(HackingDirection.Down, locked.rotation);
+        Assert.True(Shown("Win").enabled);
+        Assert.Equal(new[] { "HackingTileMoved", "ShieldDisable", "HackingTileMoved", "ShieldEnable", "HackingTileMoved", "ShieldDisable", "HackingTileMoved", "Victory" }, Engine.soundsPlayed);
+
+        // A pipe turned to join the start to an end that an intact shield holds is locked, and
+        // wins nothing.
+        HackScene.Register("hack shield", "__ __ Hv / S> I^ E<X");
+        Application.LoadLevel("hack shield");
+        Engine.Frames(2);
+        Click(Tile("Tile 1,0"), 0);
+        Assert.True(Tile("Tile 1,0").isEnemyControlled);
+        Assert.False(Shown("Win").enabled);
 
         // The first selection lands on a locked pipe: Return leaves it.
         HackScene.Register("hack shield", "__ Hv __ / S> I^ E<");

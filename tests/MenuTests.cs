@@ -135,6 +135,8 @@ public class MenuTests : IDisposable
         Click("Player Panel 1/Slot 1");
         Assert.Equal("Unequip", Selected());
         GameObject laser = Row("EquipItem", "Laser", "Text");
+        // The list is sized for the Unequip row and every item row under it.
+        Assert.Equal(40 * (GameObject.FindGameObjectsWithTag("EquipItem").Length + 1), ((RectTransform)laser.transform.parent).sizeDelta.y);
         Engine.PointerEnter(laser);
         Engine.Frames(2);
         string compare = "Submenu Panel/Equip/Equip Description/";
@@ -176,6 +178,8 @@ public class MenuTests : IDisposable
     public void AnItemIsBoughtAndSoldForItsPriceAndHalf()
     {
         OpenMenu();
+        // Nothing else to sell: the gloves bought below are the sell list's only row.
+        globals.sharedPlayerInfo._items.Clear();
         string shop = "Main Menu/Shop/Popup/Border/";
         Click("Main Menu/Shop");
         Assert.Equal("Shop Weapon Button", Selected());
@@ -238,8 +242,17 @@ public class MenuTests : IDisposable
         Assert.Equal("New Save File", Selected());
         Program.Press(KeyCode.Return);
         Assert.StartsWith("Slot 1 saved at", Row("ItemRow", "saves/savefile1.txt", "Filename").transform.Find("Name").GetComponent<Text>().text);
+        // With the first save the folder's only file, the next new save still takes a new name.
+        File.Delete("saves/Autosave.txt");
         Program.Press(KeyCode.Return);
         Assert.True(File.Exists("saves/savefile2.txt"));
+
+        // Saves written at the same moment, as when copied together, each get a row.
+        foreach (string file in new[] { "saves/savefile1.txt", "saves/savefile2.txt" }) File.SetLastWriteTime(file, new DateTime(2026, 1, 1, 12, 0, 0));
+        GameObject[] shownBefore = GameObject.FindGameObjectsWithTag("ItemRow");
+        Click("Main Menu/Save");
+        Assert.Equal(new[] { "saves/savefile1.txt", "saves/savefile2.txt" }, GameObject.FindGameObjectsWithTag("ItemRow").Except(shownBefore)
+            .Select(r => r.transform.Find("Filename").GetComponent<Text>().text).OrderBy(f => f));
 
         globals.sharedPlayerInfo._credits._amount = 1;
         Click("Main Menu/Load");

@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -5,6 +7,26 @@ using Xunit;
 public class TitleTests
 {
     static string Selected() { return EventSystem.current.currentSelectedGameObject.name; }
+
+    [Fact]
+    public void TheDataFilesReadTheSameWhereTheLocaleWritesDecimalCommas()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Boot.Start();
+            GameObject globalData = GameObject.Find("GlobalData");
+            Assert.Equal(0.5f, globalData.GetComponent<BattleFireAnimationFactory>().GetBattleFireAnimation("Initial", "1").timeToFire);
+            Assert.Equal(0.3f, globalData.GetComponent<SoundFactory>().GetTimeBetweenFootsteps(PlayerClass.Initial));
+            Assert.Equal(0.5f, globalData.GetComponent<CutsceneFactory>().GetCutscene("meeting Kenton").parts[0].secondsLength);
+            Assert.Empty(Engine.errors);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 
     [Fact]
     public void KeysDriveTheTitleMenus()

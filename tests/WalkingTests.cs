@@ -244,8 +244,17 @@ public class WalkingTests : IDisposable
     {
         Boot.Start();
         Globals().playerCharacters.RemoveAt(3);
+        Globals().cutscenesPlayed.Add("signs put up");
         Enter("Camp", map =>
         {
+            // A sign's help, shown near it from one cutscene until another; a sign with no words.
+            ShowHelp sign = Put("Sign", map, 1, 0, typeof(ShowHelp)).GetComponent<ShowHelp>();
+            sign.textToSay = "Read~me";
+            sign.cutsceneNameStartDisplay = "signs put up";
+            sign.cutsceneNameEndDisplay = "signs taken down";
+            sign.mapTextPrefab = Make.Prefab("Help Text");
+            Make.Text("Text", sign.mapTextPrefab);
+            Put("Blank Sign", map, 2, 0, typeof(ShowHelp)).GetComponent<ShowHelp>().textToSay = " ";
             Npc("Near", map, 0, 0.8f, 1);
             Npc("Far", map, 5, 0, 2);
             GameObject gui = map.transform.Find("MapGUI").gameObject;
@@ -262,6 +271,7 @@ public class WalkingTests : IDisposable
         });
         Assert.Contains("Npc text 1", Shown());
         Assert.DoesNotContain("Npc text 2", Shown());
+        Assert.Contains("Read\nme", Shown());
         Assert.Contains("Kill 10 Snakes\nKill 5 Outlaw Ambushers", Shown());
         Assert.Contains("Bounties Added", Shown());
         Assert.Contains("BountySuccess", Engine.soundsPlayed);
@@ -277,6 +287,9 @@ public class WalkingTests : IDisposable
         Assert.DoesNotContain("Npc text 1", Shown());
         Engine.Frames(50);
         Assert.Null(GameObject.Find("Move Tutorial"));
+        Globals().cutscenesPlayed.Add("signs taken down");
+        Engine.Frame();
+        Assert.Null(GameObject.Find("MapGUI").transform.Find("Help Text(Clone)"));
         // Back on the map, the bounties already held add nothing.
         Application.LoadLevel("Camp");
         Engine.Frames(3);
