@@ -78,8 +78,8 @@ public class AddCharacter : MonoBehaviour
 		if (manager.newCharacterIndex == 4) {
 			manager.finishPanel.SetActive(true);
 			manager.selectCharacterPanel.SetActive(false);
-			GameObject ccObject = manager.finishPanel.transform.FindChild("Enter Game").gameObject; 
-			manager.SetObjectAsSelected(ccObject);
+			GameObject enterGameButton = manager.finishPanel.transform.FindChild("Enter Game").gameObject; 
+			manager.SetObjectAsSelected(enterGameButton);
 		}
 	}
 }

@@ -1247,28 +1247,28 @@ public class BattleManager : MonoBehaviour
 
             if (go.name.Contains("Portal"))
             {
-                GameObject go2 = GameObject.Find("Portal Window");
-                if (go2 != null)
+                GameObject portalWindow = GameObject.Find("Portal Window");
+                if (portalWindow != null)
                 {
-                    go2.GetComponent<LoadPortalAbilities>().CloseMenu();
+                    portalWindow.GetComponent<LoadPortalAbilities>().CloseMenu();
                 }
             }
 
             if (go.name.Contains("Item(Clone)"))
             {
-                GameObject go2 = GameObject.Find("Select Item Panel");
-                if (go2 != null)
+                GameObject itemPanel = GameObject.Find("Select Item Panel");
+                if (itemPanel != null)
                 {
-                    go2.GetComponent<LoadEquippableItemsInBattle>().CloseMenu();
+                    itemPanel.GetComponent<LoadEquippableItemsInBattle>().CloseMenu();
                 }
             }
 
             if (go.name.Contains("Player Slot"))
             {
-                GameObject go2 = GameObject.Find("Change Loadout Button");
-                if (go2 != null)
+                GameObject changeLoadoutButton = GameObject.Find("Change Loadout Button");
+                if (changeLoadoutButton != null)
                 {
-                    this.SetObjectAsSelected(go2);
+                    this.SetObjectAsSelected(changeLoadoutButton);
                 }
             }
 

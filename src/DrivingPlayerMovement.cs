@@ -53,9 +53,9 @@ public class DrivingPlayerMovement : MonoBehaviour
 
 		rampColliders = GameObject.Find ("RampColliders");
 
-		Vector3 temp2 = transform.position;
-		temp2.z = -10f;
-		mainCamera.transform.position = temp2;
+		Vector3 cameraPosition = transform.position;
+		cameraPosition.z = -10f;
+		mainCamera.transform.position = cameraPosition;
 
 	}
 

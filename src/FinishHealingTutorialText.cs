@@ -29,7 +29,7 @@ public class FinishHealingTutorialText : MonoBehaviour {
 			
 		// A living character below 40 hit points, anywhere in the roster, not necessarily the one
 		// acting.
-		PlayerCharacter g = globals.playerCharacters.Find (x => x._attributes.curHitPoints < 40 && x._attributes.curHitPoints > 0);
+		PlayerCharacter lowHealthCharacter = globals.playerCharacters.Find (x => x._attributes.curHitPoints < 40 && x._attributes.curHitPoints > 0);
 
 		bool haveMedkit = false;
 
@@ -42,8 +42,8 @@ public class FinishHealingTutorialText : MonoBehaviour {
 		}
 
 		// Shown with no delay so it appears rather than being removed unseen.
-		if (g != null && haveMedkit) {
-			text.transform.FindChild ("Text").GetComponent<UnityEngine.UI.Text> ().text = g._name + " is running low on health.  \nTarget " + g._name + " and choose a Medkit to heal them.";
+		if (lowHealthCharacter != null && haveMedkit) {
+			text.transform.FindChild ("Text").GetComponent<UnityEngine.UI.Text> ().text = lowHealthCharacter._name + " is running low on health.  \nTarget " + lowHealthCharacter._name + " and choose a Medkit to heal them.";
 			text.timeBeforePopup = 0;
 			text.Finish();
 		}

@@ -12,8 +12,8 @@ public class NpcTextFactory : MonoBehaviour {
 	private string[] npcText;
 
 	private void Awake() {
-		List<String> splitV = new List<String>(){"\n"};
-		npcText = npcTextFile.text.Split(splitV.ToArray(), StringSplitOptions.None);
+		List<String> separators = new List<String>(){"\n"};
+		npcText = npcTextFile.text.Split(separators.ToArray(), StringSplitOptions.None);
 	}
 
 	/// <summary>

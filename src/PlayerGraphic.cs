@@ -47,11 +47,11 @@ public class PlayerGraphic : MonoBehaviour {
 			}
 			// The walk animation is "Asher" plus the class name, and the idle animation adds
 			// "Idle".
-			string get = "Asher" + currentClass.ToString ();
+			string animationName = "Asher" + currentClass.ToString ();
 			if (isMoving) {
-				spriteAnimation.Load (get);
+				spriteAnimation.Load (animationName);
 			} else {
-				spriteAnimation.Load (get + "Idle");
+				spriteAnimation.Load (animationName + "Idle");
 			}
 		}
 	}

@@ -95,35 +95,35 @@ public class UpdateDetailPanel : MonoBehaviour
 					// Each damage type is reduced by the target's armour of that same type and
 					// clamped at zero. For example, 12 ballistic against 15 armour shows "12 ->
 					// 0".
-					int bahha = newDamage.ballistic - cib._curAttributes.armor.ballistic;
-					if (bahha < 0) {
-						bahha = 0;
+					int ballisticAfterArmor = newDamage.ballistic - cib._curAttributes.armor.ballistic;
+					if (ballisticAfterArmor < 0) {
+						ballisticAfterArmor = 0;
 					}
-					ballistic.text = "Ballistic: " + newDamage.ballistic + " -> " + bahha;
+					ballistic.text = "Ballistic: " + newDamage.ballistic + " -> " + ballisticAfterArmor;
 
-					int thermaL = newDamage.thermal - cib._curAttributes.armor.thermal;
-					if (thermaL < 0) {
-						thermaL = 0;
+					int thermalAfterArmor = newDamage.thermal - cib._curAttributes.armor.thermal;
+					if (thermalAfterArmor < 0) {
+						thermalAfterArmor = 0;
 					}
-					thermal.text =  "Thermal: "  + newDamage.thermal + " -> " + thermaL;
+					thermal.text =  "Thermal: "  + newDamage.thermal + " -> " + thermalAfterArmor;
 
-					int chemicL = newDamage.chemical - cib._curAttributes.armor.chemical;
-					if (chemicL < 0) {
-						chemicL = 0;
+					int chemicalAfterArmor = newDamage.chemical - cib._curAttributes.armor.chemical;
+					if (chemicalAfterArmor < 0) {
+						chemicalAfterArmor = 0;
 					}
-					chemical.text = "Chemical: " + newDamage.chemical + " -> " + chemicL;
+					chemical.text = "Chemical: " + newDamage.chemical + " -> " + chemicalAfterArmor;
 
-					int nuclearBahh = newDamage.nuclear - cib._curAttributes.armor.nuclear;
-					if (nuclearBahh < 0) {
-						nuclearBahh = 0;
+					int nuclearAfterArmor = newDamage.nuclear - cib._curAttributes.armor.nuclear;
+					if (nuclearAfterArmor < 0) {
+						nuclearAfterArmor = 0;
 					}
-					nuclear.text = "Nuclear: " + newDamage.nuclear + " -> " + nuclearBahh;
+					nuclear.text = "Nuclear: " + newDamage.nuclear + " -> " + nuclearAfterArmor;
 					
 					// The total sums the clamped values, so spare armour in one type never cancels
 					// damage of another type.
-					int totalBahha = bahha + thermaL + chemicL + nuclearBahh;
+					int totalAfterArmor = ballisticAfterArmor + thermalAfterArmor + chemicalAfterArmor + nuclearAfterArmor;
 					
-					hp.text = "Total: " + totalBahha;
+					hp.text = "Total: " + totalAfterArmor;
 					loadoutLabel.text = "Area Effect: " + currentWp._aoeRange;
 					damageLabel.text = "Damage";
 				}
@@ -194,15 +194,15 @@ public class UpdateDetailPanel : MonoBehaviour
 				PlayerInBattle pib = (PlayerInBattle)battleManager.characterTargeted;
 				// Players have three slots, and empty slots are skipped.
 				Item primary = pib._playerCharacter.GetItemInIndex(0);
-				Item seconda = pib._playerCharacter.GetItemInIndex(1);
+				Item secondary = pib._playerCharacter.GetItemInIndex(1);
 				Item tertiary = pib._playerCharacter.GetItemInIndex(2);
 
 				string myString = string.Empty;
 				if(primary != null){
 					myString += primary._name + "\n";
 				}
-				if(seconda != null){
-					myString += seconda._name + "\n";
+				if(secondary != null){
+					myString += secondary._name + "\n";
 				}
 				if(tertiary != null){
 					myString += tertiary._name + "\n";
