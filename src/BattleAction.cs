@@ -422,15 +422,15 @@ public class BattleAction:MonoBehaviour
 
 			if (!string.IsNullOrEmpty (animationOnHit))
 			{
-				GameObject animationOnHitPrefab = Instantiate (_battleAnimationPrefab);
+				GameObject animationOnHitObject = Instantiate (_battleAnimationPrefab);
 
-				SpriteAnimation spriteAnim = animationOnHitPrefab.GetComponent<SpriteAnimation> ();
+				SpriteAnimation spriteAnim = animationOnHitObject.GetComponent<SpriteAnimation> ();
 				spriteAnim.PlayOneShot (animationOnHit);
 
-				animationOnHitPrefab.transform.localPosition = Vector3.zero;
+				animationOnHitObject.transform.localPosition = Vector3.zero;
 				// Reparented off this projectile so the animation outlives the Destroy below.
-				animationOnHitPrefab.transform.SetParent (transform.parent);
-				animationOnHitPrefab.transform.position = _projectileTarget.transform.position;
+				animationOnHitObject.transform.SetParent (transform.parent);
+				animationOnHitObject.transform.position = _projectileTarget.transform.position;
 			}
 
 			Destroy (gameObject);

@@ -1110,21 +1110,21 @@ public class BattleManager : MonoBehaviour
     public void GetUpcomingTurnOrder()
     {
         this._upcomingTurns = new List<CharacterInBattle>();
-        Dictionary<CharacterInBattle, float> _speedReference = new Dictionary<CharacterInBattle, float>();
+        Dictionary<CharacterInBattle, float> simulatedCounters = new Dictionary<CharacterInBattle, float>();
         Dictionary<CharacterInBattle, int> turnsTaken = new Dictionary<CharacterInBattle, int>();
 
         foreach (PlayerInBattle p in this.players)
         {
-            _speedReference.Add(p, p._readyToMoveCounter);
+            simulatedCounters.Add(p, p._readyToMoveCounter);
             turnsTaken.Add(p, 0);
         }
         foreach (EnemyInBattle e in this.enemies)
         {
-            _speedReference.Add(e, e._readyToMoveCounter);
+            simulatedCounters.Add(e, e._readyToMoveCounter);
             turnsTaken.Add(e, 0);
         }
 
-        List<CharacterInBattle> allCharacters = new List<CharacterInBattle>(_speedReference.Keys);
+        List<CharacterInBattle> allCharacters = new List<CharacterInBattle>(simulatedCounters.Keys);
         // This simulates the turn counters on copies, without touching the real ones. On each
         // pass, a character at 100 or more is listed and reset to 0, then gains its speed plus any
         // speed buffs. Example: counter 80 with speed 10 becomes 90, then 100, and is listed on
@@ -1136,9 +1136,9 @@ public class BattleManager : MonoBehaviour
             {
                 // The check comes before the speed is added, so a counter already at 100 is listed
                 // on the first pass. Any excess over 100 is dropped in the simulation.
-                if (_speedReference[c] >= 100)
+                if (simulatedCounters[c] >= 100)
                 {
-                    _speedReference[c] = 0;
+                    simulatedCounters[c] = 0;
                     turnsTaken[c]++;
                     this._upcomingTurns.Add(c);
                     if (this._upcomingTurns.Count >= 6)
@@ -1157,7 +1157,7 @@ public class BattleManager : MonoBehaviour
                     }
                 }
 
-                _speedReference[c] += curSpeed;
+                simulatedCounters[c] += curSpeed;
             }
         }
     }

@@ -368,7 +368,7 @@ public class CharacterInBattle : MonoBehaviour {
 
 		// Snapshot taken before the cap, so the result is the real change: 50/60 HP with +20
 		// returns 10.
-		int healthGainedOrLost = this._curAttributes.curHitPoints;
+		int hitPointsBefore = this._curAttributes.curHitPoints;
 
 		this._curAttributes.armor += b._attributesModified.armor;
 		this._curAttributes.armor.EqualizeToNotLessThanZero(b._attributesModified.armor);
@@ -421,7 +421,7 @@ public class CharacterInBattle : MonoBehaviour {
 		if (b._durationTurns <= 0) {
 			Destroy(buffIcon);
 		}
-		return this._curAttributes.curHitPoints - healthGainedOrLost;
+		return this._curAttributes.curHitPoints - hitPointsBefore;
 	}
 
 	/// <summary>

@@ -130,12 +130,12 @@ public class ChoiceFactory : MonoBehaviour {
 			return false;
 		}
 
-		Transform GUI = GameObject.Find("MapGUI").transform;
+		Transform mapGui = GameObject.Find("MapGUI").transform;
 		for (int i = 0; i < choices.Count; i++) {
 			GameObject choice = (GameObject)Instantiate(choiceButtonPrefab);
-			choice.transform.SetParent(GUI);
-			UnityEngine.UI.Text button = choice.transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>();
-			button .text = choices[i];
+			choice.transform.SetParent(mapGui);
+			UnityEngine.UI.Text buttonText = choice.transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>();
+			buttonText.text = choices[i];
 
 			// Buttons stack downward from the screen centre, 40 pixels apart: with 3 choices the
 			// third sits at centre y - 80.

@@ -238,20 +238,20 @@ public class CutsceneFactory : MonoBehaviour {
 
 				// FREE TEXT DATA
 				if (keyAndValues[0] == "freeText") {
-					CutsceneFreeTextData cutsceneTextData = new CutsceneFreeTextData();
+					CutsceneFreeTextData cutsceneFreeTextData = new CutsceneFreeTextData();
 					
 					string[] pieces = keyAndValues[1].Split(',');
 					foreach (string piece in pieces) {
 						string[] p = piece.Trim().Split('=');
 						if (p[0] == "text") {
-							cutsceneTextData.text = keyAndValues[1].Remove(0, keyAndValues[1].IndexOf("text=") + 5);
+							cutsceneFreeTextData.text = keyAndValues[1].Remove(0, keyAndValues[1].IndexOf("text=") + 5);
 						}
 						if (p[0] == "time") {
-							cutsceneTextData.timeBeforeClosable = float.Parse(p[1], CultureInfo.InvariantCulture);
+							cutsceneFreeTextData.timeBeforeClosable = float.Parse(p[1], CultureInfo.InvariantCulture);
 						}
 					}
 					
-					currentCutscenePart.freeTextData.Add(cutsceneTextData);
+					currentCutscenePart.freeTextData.Add(cutsceneFreeTextData);
 				}
 
 				// CHILD DESTROY DATA

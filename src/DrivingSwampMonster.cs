@@ -59,8 +59,8 @@ public class DrivingSwampMonster : MonoBehaviour {
 		}
 	}
 
-	void OnCollisionEnter2D(Collision2D otherCollider){
-		if (otherCollider.gameObject == player) {
+	void OnCollisionEnter2D(Collision2D collision){
+		if (collision.gameObject == player) {
 			if (manager.IsPlayerFinished) {
 				return;
 			}

@@ -628,7 +628,7 @@ public class EnemyInBattle : CharacterInBattle
     /// It spends one ammo and is removed at zero; returning right after RemoveAt makes the index
     /// shift harmless. Returns null when none applies, with targets holding the recipients.
     /// </summary>
-    private Utility SelectUtility(List<EnemyInBattle> enemies, List<PlayerInBattle> players, float percentDamageDone, out List<CharacterInBattle> targets)
+    private Utility SelectUtility(List<EnemyInBattle> enemies, List<PlayerInBattle> players, float weaponMultiplier, out List<CharacterInBattle> targets)
     {
         targets = new List<CharacterInBattle>();
         for (int i = 0; i < _utilities.Count; ++i)

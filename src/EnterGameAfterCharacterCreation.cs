@@ -40,11 +40,11 @@ public class EnterGameAfterCharacterCreation : MonoBehaviour {
             var textField = playerCharacterMenuObject.transform.GetComponentInChildren<Text>();
             // The label holds "name\nclass", e.g. "Rex\nCyborg". A label with no newline gives
             // index -1, and Remove(-1) throws.
-            string name = textField.text;
-            int index = name.LastIndexOf("\n");
-            string characterName = name.Remove(index);
+            string labelText = textField.text;
+            int index = labelText.LastIndexOf("\n");
+            string characterName = labelText.Remove(index);
             // Everything from the newline onward, so this part still begins with the "\n".
-            string className = name.Remove(0, index);
+            string className = labelText.Remove(0, index);
             PlayerClass playerClass = (PlayerClass)System.Enum.Parse(typeof(PlayerClass), className);
             PlayerCharacter newPlayerCharacter = new PlayerCharacter(
                 characterName,

@@ -166,8 +166,8 @@ public class LoadEquipDescription : MonoBehaviour
 		if (item.GetType() == typeof(Armor))
 		{
 			Armor availableArmor = (Armor)item;
-			DamageTypes newDamage = availableArmor._armorValues;
-			DamageTypes curDamage;
+			DamageTypes newArmorValues = availableArmor._armorValues;
+			DamageTypes curArmorValues;
 			
 			if (curItem != null)
 			{
@@ -175,18 +175,18 @@ public class LoadEquipDescription : MonoBehaviour
 					return;
 				
 				Armor curArmor = (Armor)curItem;
-				curDamage = curArmor._armorValues;
+				curArmorValues = curArmor._armorValues;
 			}
 			else
 			{
-				curDamage = new DamageTypes ();
+				curArmorValues = new DamageTypes ();
 			}
 			
 			equipDescriptionPanel.transform.FindChild ("Title").GetComponent<Text> ().text = "Armor Values";
-			SetValue(curDamage.ballistic, newDamage.ballistic, "Ballistic");
-			SetValue(curDamage.thermal, newDamage.thermal, "Thermal");
-			SetValue(curDamage.chemical, newDamage.chemical, "Chemical");
-			SetValue(curDamage.nuclear, newDamage.nuclear, "Nuclear");
+			SetValue(curArmorValues.ballistic, newArmorValues.ballistic, "Ballistic");
+			SetValue(curArmorValues.thermal, newArmorValues.thermal, "Thermal");
+			SetValue(curArmorValues.chemical, newArmorValues.chemical, "Chemical");
+			SetValue(curArmorValues.nuclear, newArmorValues.nuclear, "Nuclear");
 			
 		}
 		

@@ -41,7 +41,7 @@ public class LoadEquippableItemsInMenu : MonoBehaviour
 		var character = globals.playerCharacters[playerIndex];
 
 		// get the slot type being used
-		var itemList = character.TranslateIndexToSlot(slotNumber-1);
+		var slotName = character.TranslateIndexToSlot(slotNumber-1);
 
 		// set the player index and slot index
 		manager.playerIndexSelected = playerIndex;
@@ -51,7 +51,7 @@ public class LoadEquippableItemsInMenu : MonoBehaviour
 		ItemSlot slotType = ItemSlot.Utility;
 		// Slots 1 to 3 are Utility unless the slot name contains "eapon". Slots 4, 5 and 6 are
 		// always Arms, Body and Legs.
-		if(itemList.Contains("eapon"))
+		if(slotName.Contains("eapon"))
 			slotType = ItemSlot.Weapon;
 		if(slotNumber == 4)
 			slotType = ItemSlot.Arms;
@@ -167,22 +167,22 @@ public class LoadEquippableItemsInMenu : MonoBehaviour
 		itemCopy.GetComponent<LoadEquipDescription>().ClearPanel();
 
 		// resize the panel
-		var newSizeHeight = itemCopy.transform.parent.GetComponent<RectTransform>();
-		var resizedPanel = newSizeHeight.sizeDelta;
+		var panelRect = itemCopy.transform.parent.GetComponent<RectTransform>();
+		var panelSize = panelRect.sizeDelta;
 		// The panel is 40 units tall per row, the unequip row included, and is moved down by half
 		// that. For example, 3 rows give a height of 120 at y = -60.
-		resizedPanel.y = 40*itemCount;
-		newSizeHeight.sizeDelta = resizedPanel;
+		panelSize.y = 40*itemCount;
+		panelRect.sizeDelta = panelSize;
 
 		// move the panel down
-		var targetPosition = newSizeHeight.localPosition;
+		var targetPosition = panelRect.localPosition;
 		targetPosition.y = -20*itemCount;
-		newSizeHeight.localPosition = targetPosition;
+		panelRect.localPosition = targetPosition;
 
 		// resets the scrollbar
-		var scrollbar = newSizeHeight.transform.parent.GetComponent<ScrollRect>();
+		var scrollRect = panelRect.transform.parent.GetComponent<ScrollRect>();
 		// A value of 1 scrolls the list back to the top.
-		scrollbar.verticalNormalizedPosition = 1f;
+		scrollRect.verticalNormalizedPosition = 1f;
 
 		// hide the original boxes
 		itemCopy.SetActive(false);

@@ -237,58 +237,58 @@ public class LoadItemDescription : MonoBehaviour, IPointerEnterHandler
 
             armorDescription.SetActive(true);
 
-			DamageTypes totalDamage = armorItemToCompare._armorValues - armorItem._armorValues;
+			DamageTypes armorDifference = armorItemToCompare._armorValues - armorItem._armorValues;
 			Text ballistic = armorDescription.transform.FindChild ("Ballistic Armor").GetComponent<Text> ();
 			ballistic.color = comparisonSame;
 			ballistic.text = "0";
-			if (totalDamage.ballistic < 0)
+			if (armorDifference.ballistic < 0)
 			{
 				ballistic.color = comparisonDecrease;
-				ballistic.text = totalDamage.ballistic.ToString();
+				ballistic.text = armorDifference.ballistic.ToString();
 			}
-			if (totalDamage.ballistic > 0)
+			if (armorDifference.ballistic > 0)
 			{
 				ballistic.color = comparisonIncrease;
-				ballistic.text = "+" + totalDamage.ballistic.ToString();
+				ballistic.text = "+" + armorDifference.ballistic.ToString();
 			}
 			Text thermal = armorDescription.transform.FindChild ("Thermal Armor").GetComponent<Text> ();
 			thermal.color = comparisonSame;
 			thermal.text = "0";
-			if (totalDamage.thermal < 0)
+			if (armorDifference.thermal < 0)
 			{
 				thermal.color = comparisonDecrease;
-				thermal.text = totalDamage.thermal.ToString();
+				thermal.text = armorDifference.thermal.ToString();
 			}
-			if (totalDamage.thermal > 0)
+			if (armorDifference.thermal > 0)
 			{
 				thermal.color = comparisonIncrease;
-				thermal.text = "+" + totalDamage.thermal.ToString();
+				thermal.text = "+" + armorDifference.thermal.ToString();
 			}
 			Text chemical = armorDescription.transform.FindChild ("Chemical Armor").GetComponent<Text> ();
 			chemical.color = comparisonSame;
 			chemical.text = "0";
-			if (totalDamage.chemical < 0)
+			if (armorDifference.chemical < 0)
 			{
 				chemical.color = comparisonDecrease;
-				chemical.text = totalDamage.chemical.ToString();
+				chemical.text = armorDifference.chemical.ToString();
 			}
-			if (totalDamage.chemical > 0)
+			if (armorDifference.chemical > 0)
 			{
 				chemical.color = comparisonIncrease;
-				chemical.text = "+" + totalDamage.chemical.ToString();
+				chemical.text = "+" + armorDifference.chemical.ToString();
 			}
 			Text nuclear = armorDescription.transform.FindChild ("Nuclear Armor").GetComponent<Text> ();
 			nuclear.color = comparisonSame;
 			nuclear.text = "0";
-			if (totalDamage.nuclear < 0)
+			if (armorDifference.nuclear < 0)
 			{
 				nuclear.color = comparisonDecrease;
-				nuclear.text = totalDamage.nuclear.ToString();
+				nuclear.text = armorDifference.nuclear.ToString();
 			}
-			if (totalDamage.nuclear > 0)
+			if (armorDifference.nuclear > 0)
 			{
 				nuclear.color = comparisonIncrease;
-				nuclear.text = "+" + totalDamage.nuclear.ToString();
+				nuclear.text = "+" + armorDifference.nuclear.ToString();
 			}
         }
     }

@@ -32,14 +32,14 @@ public class MapEnemy : MonoBehaviour {
 	private SpriteAnimation spriteAnimation;
 
 	void Start () {
-		GameObject globalData = GameObject.Find ("Globals");
+		GameObject globals = GameObject.Find ("Globals");
 
-		if (globalData.GetComponent<Globals> ().enemyIdsKilled.Contains (enemyId)) {
+		if (globals.GetComponent<Globals> ().enemyIdsKilled.Contains (enemyId)) {
 			Destroy (gameObject);
 			return;
 		}
 
-		difficulty = globalData.GetComponent<Globals> ().difficulty;
+		difficulty = globals.GetComponent<Globals> ().difficulty;
 		player = GameObject.Find ("Player");
 
 		GetComponent<SpriteAnimation> ().Load (enemyName);

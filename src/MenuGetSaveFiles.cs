@@ -54,7 +54,7 @@ public class MenuGetSaveFiles : MonoBehaviour
 		}
 
 		// A list, not a dictionary, so saves written at the same moment each keep their row.
-		var sortedSaveFiles = new List<KeyValuePair<System.DateTime, string>>();
+		var saveFilesByWriteTime = new List<KeyValuePair<System.DateTime, string>>();
 		foreach (string file in saveFiles)
 		{
 			// Any path containing settings is not a save and gets no row.
@@ -64,10 +64,10 @@ public class MenuGetSaveFiles : MonoBehaviour
 			}
 			FileInfo fi = new FileInfo(file);
 			System.DateTime lastWriteTime = fi.LastWriteTime;
-			sortedSaveFiles.Add(new KeyValuePair<System.DateTime, string>(lastWriteTime, file));
+			saveFilesByWriteTime.Add(new KeyValuePair<System.DateTime, string>(lastWriteTime, file));
 		}
 		// Newest last-write time first.
-		var sortedByKey = from item in sortedSaveFiles orderby item.Key descending select item;
+		var sortedByKey = from item in saveFilesByWriteTime orderby item.Key descending select item;
 
 		ClearNavigationGeneration();
 		foreach (KeyValuePair<System.DateTime, string> kvp in sortedByKey)
@@ -161,12 +161,12 @@ public class MenuGetSaveFiles : MonoBehaviour
 			selectOnUp = prevNavButton
 		};
 		
-		Navigation buttonBelow;
+		Navigation prevNavigation;
 		if (prevNavButton != null)
 		{
-			buttonBelow = prevNavButton.navigation;
-			buttonBelow.selectOnDown = buttonScript;
-			prevNavButton.navigation = buttonBelow;
+			prevNavigation = prevNavButton.navigation;
+			prevNavigation.selectOnDown = buttonScript;
+			prevNavButton.navigation = prevNavigation;
 		}
 		prevNavButton = buttonScript;
 		

@@ -357,9 +357,9 @@ public class MenuManager : MonoBehaviour
 		if (prevNavButton != null)
 		{
 			// Navigation is a struct, so it is copied, changed and assigned back.
-			Navigation buttonBelow = prevNavButton.navigation;
-			buttonBelow.selectOnDown = buttonScript;
-			prevNavButton.navigation = buttonBelow;
+			Navigation prevNavigation = prevNavButton.navigation;
+			prevNavigation.selectOnDown = buttonScript;
+			prevNavButton.navigation = prevNavigation;
 		}
 		prevNavButton = buttonScript;
 

@@ -88,7 +88,7 @@ public class PlayerMovement : MonoBehaviour {
         //Ignore camera's scale and just set the z so the screen point math works correctly.
         //In the case of the tilt effect, the camera's transform will have been changed,
         //so reset it temporarily in this computation.
-        Vector3 tempTransform = mainCamera.transform.localPosition;
+        Vector3 savedLocalPosition = mainCamera.transform.localPosition;
         mainCamera.transform.localPosition = new Vector3(0, 0, -10);
         mainCamera.ResetAspect();
 
@@ -96,7 +96,7 @@ public class PlayerMovement : MonoBehaviour {
         // used as half the visible width and height for clamping.
         halfScreenWorldSize = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 
-        mainCamera.transform.localPosition = tempTransform;
+        mainCamera.transform.localPosition = savedLocalPosition;
     }
 
     // Update is called once per frame

@@ -15,11 +15,11 @@ public class SnapToRightSide : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        Vector2 offsetMin = myRT.offsetMin;
+        Vector2 anchoredPosition = myRT.offsetMin;
         // Recomputed every frame to follow resizes: a parent sizeDelta of (200, 100) gives an
         // anchoredPosition of (-100, 50).
-        offsetMin.x = -parentRT.sizeDelta.x * 0.5f;
-        offsetMin.y = parentRT.sizeDelta.y * 0.5f;
-        myRT.anchoredPosition = offsetMin;
+        anchoredPosition.x = -parentRT.sizeDelta.x * 0.5f;
+        anchoredPosition.y = parentRT.sizeDelta.y * 0.5f;
+        myRT.anchoredPosition = anchoredPosition;
 	}
 }
