@@ -183,7 +183,7 @@ public class EnemyInBattle : CharacterInBattle
 
 
         // Determine position based off position parameter
-        Vector3 newPos = new Vector2();
+        Vector3 newPos = new Vector3();
         // Maps the panel "Enemy <position>" to world space using the midpoint of its anchors,
         // scaled by screen size, plus the panel's vertical anchored offset. For example, anchors
         // at x 0.2–0.4 on a 1000-px-wide screen give x = 300.

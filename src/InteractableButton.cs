@@ -28,7 +28,7 @@ public class InteractableButton : MonoBehaviour {
 	}
 	
 	public void SetPosition () {
-		Vector3 pos = mainCamera.WorldToScreenPoint ((parentObj as MonoBehaviour).transform.position);
+		Vector3 pos = mainCamera.WorldToScreenPoint (parentObj.transform.position);
 		// Sits 40 pixels above the owner's screen point, with rotation and scale reset to
 		// identity.
 		pos.y += 40;
@@ -56,32 +56,32 @@ public class InteractableButton : MonoBehaviour {
 		}
 
 		// Every matching component on the owner is triggered in this order by one press.
-		Treasure treasure = (parentObj as MonoBehaviour).GetComponent<Treasure> ();
+		Treasure treasure = parentObj.GetComponent<Treasure> ();
 		if (treasure != null && !treasure.isOpen) {
 			treasure.Open ();
 		}
 
-		PuzzleSwitch puzzleSwitch = (parentObj as MonoBehaviour).GetComponent<PuzzleSwitch> ();
+		PuzzleSwitch puzzleSwitch = parentObj.GetComponent<PuzzleSwitch> ();
 		if (puzzleSwitch != null && !puzzleSwitch.isOn) {
 			puzzleSwitch.Activate (false);
 		}
 
-		CutsceneButton cutsceneButton = (parentObj as MonoBehaviour).GetComponent<CutsceneButton> ();
+		CutsceneButton cutsceneButton = parentObj.GetComponent<CutsceneButton> ();
 		if (cutsceneButton != null) {
 			cutsceneButton.Activate ();
 		}
 		
-		LoadSceneButton loadSceneButton = (parentObj as MonoBehaviour).GetComponent<LoadSceneButton> ();
+		LoadSceneButton loadSceneButton = parentObj.GetComponent<LoadSceneButton> ();
 		if (loadSceneButton != null) {
 			loadSceneButton.Activate ();
 		}
 
-		HackableDoor hackableDoor = (parentObj as MonoBehaviour).GetComponent<HackableDoor> ();
+		HackableDoor hackableDoor = parentObj.GetComponent<HackableDoor> ();
 		if (hackableDoor != null && !hackableDoor.isOpen) {
 			hackableDoor.Activate();
 		}
 
-		ShowSelectMission showSelectMission = (parentObj as MonoBehaviour).GetComponent<ShowSelectMission> ();
+		ShowSelectMission showSelectMission = parentObj.GetComponent<ShowSelectMission> ();
 		if (showSelectMission != null) {
 			showSelectMission.SelectMission ();
 		}

@@ -123,7 +123,7 @@ public class MenuLoadLoads : MonoBehaviour
 		}
 		
 		//See if the new object is actually a button
-		Button newObjButton = (Button)go.GetComponent<Button>();
+		Button newObjButton = go.GetComponent<Button>();
 		
 		//If it is not a button, then skip
 		if(newObjButton == null)
@@ -151,7 +151,7 @@ public class MenuLoadLoads : MonoBehaviour
 		//Set the current object as the previous object
 		prevNavButton = newObjButton;
 		
-		ScrollWhenNeeded scrollWhenNeeded = (ScrollWhenNeeded)go.GetComponent<ScrollWhenNeeded>();
+		ScrollWhenNeeded scrollWhenNeeded = go.GetComponent<ScrollWhenNeeded>();
 		if(scrollWhenNeeded != null)
 		{
 			scrollWhenNeeded.scrollbarPosition = scrollbarPosition;
