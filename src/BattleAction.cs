@@ -496,8 +496,7 @@ public class BattleAction:MonoBehaviour
 		Vector3 destination = _projectileTarget.transform.position;
 		// Flattened to 2D and normalised, so _speed is world units per second whatever the
 		// distance. There is no arrival check; only the trigger ends the flight.
-		Vector2 direction = new Vector2();
-		direction = destination - transform.position;
+		Vector2 direction = destination - transform.position;
 		direction.Normalize ();
 		
 		transform.position += Vector3.right*direction.x*Time.deltaTime*_speed;

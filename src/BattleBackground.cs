@@ -77,8 +77,7 @@ public class BattleBackground : MonoBehaviour
 		Transform imageBottomRight = go.transform.FindChild("bottomright");
 
 		Sprite mysprite;
-		Vector3 p; 
-		p = new Vector3();
+		Vector3 p;
 
 		//TopLeft
 		mysprite = imageTopLeft.GetComponent<SpriteRenderer>().sprite;

@@ -167,9 +167,8 @@ public static class BountyFactory
 
 		if(bountyId == 14)
 		{
-			string rocketLauncher = "Rocket Launcher added to the shop!";
 			globals.shopOptionsAvailable.Add("Rocket Launcher");
-			specialReward = rocketLauncher;
+			specialReward = "Rocket Launcher added to the shop!";
 		}
 
 		if(bountyId == 15)

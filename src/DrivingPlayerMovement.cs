@@ -82,8 +82,7 @@ public class DrivingPlayerMovement : MonoBehaviour
 			}
 		}
 
-		Vector3 mousePosition;
-		mousePosition = new Vector3 ();
+		Vector3 mousePosition = new Vector3 ();
 
 
 		// Holding the button while a UI element is selected does not steer.

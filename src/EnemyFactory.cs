@@ -1683,10 +1683,9 @@ public class EnemyFactory : MonoBehaviour
     /// </summary>
     public EnemyInBattle CreateEnemyInBattle(string enemyName, int position)
     {
-        GameObject newEnemy;
         // The prefab must carry EnemyInBattle and SpriteAnimation components, since both are
         // fetched below.
-        newEnemy = Instantiate(enemyInBattlePrefab);
+        GameObject newEnemy = Instantiate(enemyInBattlePrefab);
         newEnemy.tag = "EnemyInBattle";
         // A GameObject named "Battle" must exist; GameObject.Find returns null otherwise, and
         // reading its transform throws.

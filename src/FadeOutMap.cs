@@ -28,10 +28,9 @@ public class FadeOutMap : MonoBehaviour {
 	{
 		if(doneFading) return;
 
-		Color newColor = new Color();
 		// The colour runs from finalColor at time 0 to initialColor at timeToFade. With timeToFade
 		// 2, it is at the midpoint after 1 s.
-		newColor = Color.Lerp(finalColor, initialColor, fadeTime/timeToFade);
+		Color newColor = Color.Lerp(finalColor, initialColor, fadeTime/timeToFade);
 
 		if(spriteRenderer == null)
 		{

@@ -82,7 +82,7 @@ public class LoadPortalAbilities : MonoBehaviour {
 
         var pos = obj.transform.localPosition;
         // Each copy sits 40 units below the template, so offset 3 gives y − 120.
-        pos.y -= (1 * 40) * offset;
+        pos.y -= 40 * offset;
         newGameObj.transform.localPosition = pos;
 
         return newGameObj;
