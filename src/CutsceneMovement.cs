@@ -49,7 +49,7 @@ public class CutsceneMovement : MonoBehaviour {
 		} else {
 			turnToId = 0;
 			angleDirection = data.angleDirection;
-			angleDirectionRad = Mathf.PI / 180f * angleDirection;
+			angleDirectionRad = Mathf.Deg2Rad * angleDirection;
 			// Sprites face up at rest. An angle of 90 (up) gives rotation 0, and an angle of 0
 			// moves along +x with rotation -90.
 			transform.localEulerAngles = new Vector3(0, 0, angleDirection - 90f);
